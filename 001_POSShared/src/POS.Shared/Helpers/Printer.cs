@@ -1,0 +1,82 @@
+using System.Linq;
+using POSBusiness.Helpers;
+using POSBusiness.SystemSetup;
+
+namespace POS.Shared.Helpers;
+
+public class ZenrilinPrinter
+{
+    public int PrinterNumber { get; set; }
+    public string Name { get; set; }
+    public string KdsStation { get; set; } = "NONE";
+    public int Type { get; set; }
+    public int Copies { get; set; }
+    public int TopMargen { get; set; }
+    public int BottomMargin { get; set; }
+    public string Alias { get; set; }
+    public string PartailCutCommand { get; set; }
+    public bool AutoPrint { get; set; }
+    public bool PrintOptionsInRed { get; set; }
+    public bool UseSecondLanguage { get; set; }
+    public bool IsKdsPrinter { get; set; }
+
+    public ZenrilinPrinter(int auxPrinterNumber, int stationNumber, bool isReceiptPrinter = false)
+    {
+        if (POSUtils.GlobalPrinters != null)
+        {
+            POSPrinters printer = POSUtils.GlobalPrinters.Where(s => s.StationNumber == stationNumber).FirstOrDefault();
+            if (printer != null)
+            {
+                PrinterNumber = auxPrinterNumber;
+                PrintOptionsInRed = printer.PrintOptionsInRed;
+                UseSecondLanguage = printer.UseAuxLanguageForKitchen;
+
+                switch (auxPrinterNumber)
+                {
+                    case 1:
+                        Name = printer.Aux1PrinterName;
+                        Type = printer.Aux1PrinterType;
+                        Copies = printer.Aux1NumberOfCopies;
+                        TopMargen = printer.Aux1TopLineFeed;
+                        BottomMargin = printer.Aux1LineFeed;
+                        Alias = POSUtils.CurrentSettings.Store.SystemWideSettings.Aux1Alias;
+                        PartailCutCommand = printer.Aux1PartialCutCommand;
+                        AutoPrint = printer.AutoPrintAux1;
+                        break;
+                    case 2:
+                        Name = printer.Aux2PrinterName;
+                        Type = printer.Aux2PrinterType;
+                        Copies = printer.Aux2NumberOfCopies;
+                        TopMargen = printer.Aux2TopLineFeed;
+                        BottomMargin = printer.Aux2LineFeed;
+                        Alias = POSUtils.CurrentSettings.Store.SystemWideSettings.Aux2Alias;
+                        PartailCutCommand = printer.Aux2PartialCutCommand;
+                        AutoPrint = printer.AutoPrintAux2;
+                        break;
+                    case 3:
+                        Name = printer.Aux3PrinterName;
+                        Type = printer.Aux3PrinterType;
+                        Copies = printer.Aux3NumberOfCopies;
+                        TopMargen = printer.Aux3TopLineFeed;
+                        BottomMargin = printer.Aux3LineFeed;
+                        Alias = POSUtils.CurrentSettings.Store.SystemWideSettings.Aux3Alias;
+                        PartailCutCommand = printer.Aux3PartialCutCommand;
+                        AutoPrint = printer.AutoPrintAux3;
+                        break;
+                    case 4:
+                        Name = printer.Aux4PrinterName;
+                        Type = printer.Aux4PrinterType;
+                        Copies = printer.Aux4NumberOfCopies;
+                        TopMargen = printer.Aux4TopLineFeed;
+                        BottomMargin = printer.Aux4LineFeed;
+                        Alias = POSUtils.CurrentSettings.Store.SystemWideSettings.Aux4Alias;
+                        PartailCutCommand = printer.Aux4PartialCutCommand;
+                        AutoPrint = printer.AutoPrintAux4;
+                        break;
+                    default:
+                        break;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace POS.Shared.Kds
+{
+    public enum KitchenItemStatus
+    {
+        Active,
+        Voided,
+        Replaced
+    }
+}

@@ -1,0 +1,14 @@
+using POSBusiness.Helpers;
+using POSBusiness.Reports;
+using POSBusiness.SystemSetup;
+using POSBusiness.Utilities;
+using System.Net.NetworkInformation;
+using System.Printing;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace POS.Shared.Helpers;
+
+public partial class PrintHelper
+{
+}

@@ -1,0 +1,7 @@
+using Microsoft.EntityFrameworkCore;
+
+namespace POSData.Models;
+
+public partial class POSDbContext : DbContext
+{
+}
