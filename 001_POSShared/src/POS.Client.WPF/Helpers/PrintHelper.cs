@@ -1,18 +1,11 @@
 using POSBusiness;
-using POSBusiness.Controllers;
-using POSBusiness.DTO;
-using POSBusiness.DTO.BackOffice;
-using POSBusiness.DTO.Operation;
-using POSBusiness.DTO.SystemSetup;
-using POSBusiness.DTO.SystemSetup.Pos;
-using POSBusiness.Enums.Bo;
 using POSBusiness.Helpers;
 using POSBusiness.Operation;
 using POSBusiness.Security;
 using POSBusiness.SystemSetup;
-using POSBusiness.Utils;
 using System.Linq;
 using System.Printing;
+using PaymentMethods = POSBusiness.SystemSetup.PaymentMethod;
 
 namespace POS.Shared.Helpers
 {
@@ -171,7 +164,7 @@ namespace POS.Shared.Helpers
 
             string GiftCardInfo = string.Empty;
 
-            if (POSUtils.CurrentSettings.Store.SystemWideSettings.GiftCardsDoNotExpire)
+            if (!POSUtils.CurrentSettings.Store.SystemWideSettings.GiftCardsDoNotExpire)
             {
                 GiftCardInfo = POSUtils.GetLanguageResource("ExpirationDate") + ": " + giftCard.ExpirationDate.ToShortDateString();
             }

@@ -1,5 +1,3 @@
-using POSBusiness.DTOs;
-using POSBusiness.Models;
 using System;
 using System.Collections.Generic;
 

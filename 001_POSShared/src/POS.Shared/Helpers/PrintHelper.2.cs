@@ -12,10 +12,8 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Drawing.Printing;
 using System.Printing;
-using POSBusiness.PrintTemplate;
 using System.Windows.Xps;
 using System.Windows.Xps.Packaging;
-using POSBusiness.GiftCardPoint.Model;
 
 namespace POS.Shared.Helpers
 {

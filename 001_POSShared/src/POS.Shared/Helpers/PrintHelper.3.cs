@@ -33,7 +33,7 @@ namespace POS.Shared.Helpers
                 {
                     if (POSUtils.CurrentPrinters.JournalPrinterType == 5) // PDF_PRINTING_PORT
                     {
-                        await PDFPrintHelper.GenerateReceipt(currentOrder, true, isReprint, isJournal: isJournal);
+                        await PDFPrintHelper.GenerateReceipt(currentOrder, true, isReprint, isJournalPrint: isJournal);
                         return;
                     }
                     if (POSUtils.CurrentPrinters.JournalPrinterType == 6) // PDF_PRINTING_PORT_LETTERSIZE
@@ -669,7 +669,7 @@ namespace POS.Shared.Helpers
 
                 if (!string.IsNullOrWhiteSpace(POSUtils.CurrentSettings.Store.SystemWideSettings.SuggestedGratuities) && string.IsNullOrEmpty(waterMark))
                 {
-                    receipt.AppendLine().AppendLine(GenerateSuggestedGratuity(isPdf: false, POSUtils.CurrentSettings.Store.SystemWideSettings.SuggestedGratuities, currentOrder.Amount, currentOrder.AmountDue, currentOrder.GratuityAmount));
+                    receipt.AppendLine().AppendLine(GenerateSuggestedGratuity(isThermalAutocutPrinter: false, POSUtils.CurrentSettings.Store.SystemWideSettings.SuggestedGratuities, currentOrder.Amount, currentOrder.AmountDue, currentOrder.GratuityAmount));
                 }
 
                 if (!string.IsNullOrEmpty(currentOrder.Notes) && !POSUtils.CurrentSettings.Store.SystemWideSettings.DoNotPrintNotesOnCustomerReceipt)

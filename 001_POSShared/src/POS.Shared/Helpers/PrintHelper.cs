@@ -1,9 +1,6 @@
 using System.Text;
-using POSBusiness.Controller;
 using POSBusiness.Helpers;
-using POSBusiness.Pos.Business;
 using POSBusiness.Resx;
-using POSBusiness.Services;
 using POSBusiness.SystemSetup;
 
 namespace POS.Shared.Helpers;
@@ -293,7 +290,7 @@ public partial class PrintHelper
 
         if (log.TotalGratuities > 0)
         {
-            sb.AppendLine(POSUtils.GratuitySummary(log));
+            sb.AppendLine(GratuitySummary_orig(log));
         }
 
         if (log.TotalGiftCardRedemptions > 0)

@@ -1,4 +1,5 @@
 using System.Linq;
+using POS.Shared.Kds;
 using POSBusiness.Helpers;
 using POSBusiness.SystemSetup;
 
@@ -19,6 +20,9 @@ public class ZenrilinPrinter
     public bool PrintOptionsInRed { get; set; }
     public bool UseSecondLanguage { get; set; }
     public bool IsKdsPrinter { get; set; }
+    public int LeftMargin { get; set; }
+    public bool OrderCoverPage { get; set; }
+    public bool OrderDetailTicket { get; set; }
 
     public ZenrilinPrinter(int auxPrinterNumber, int stationNumber, bool isReceiptPrinter = false)
     {
@@ -75,6 +79,13 @@ public class ZenrilinPrinter
                         break;
                     default:
                         break;
+                }
+
+                KdsStationDto kdsStation = KdsHelper.GetKdsStations().FirstOrDefault(k => k.AuxPrinter == auxPrinterNumber);
+                if (kdsStation != null)
+                {
+                    KdsStation = kdsStation.StationAlias;
+                    IsKdsPrinter = true;
                 }
             }
         }

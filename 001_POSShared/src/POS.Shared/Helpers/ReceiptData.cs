@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using POSBusiness.DTOs;
 using POSBusiness.Helpers;
 using System;
 

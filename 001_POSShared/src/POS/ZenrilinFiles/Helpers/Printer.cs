@@ -23,4 +23,18 @@ public class GroupedItem
     public decimal Tax2Rate { get; set; }
     public decimal Tax3Rate { get; set; }
     public decimal Tax4Rate { get; set; }
+    public int Status { get; set; }
+    public int LongDistanceType { get; set; }
+    public bool PickUp { get; set; }
+    public string PickupTime { get; set; }
+    public bool IsCarryOut { get; set; }
+    public int CutType { get; set; }
+    public string ItemNotes { get; set; }
+    public decimal Discount { get; set; }
+    public decimal Custom1Amount { get; set; }
+    public decimal Custom2Amount { get; set; }
+    public decimal Custom3Amount { get; set; }
+    public decimal Custom4Amount { get; set; }
+    public string PriceOverrideReason { get; set; }
+    public decimal OverridePrice { get; set; }
 }

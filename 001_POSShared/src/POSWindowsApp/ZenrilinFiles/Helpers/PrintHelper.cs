@@ -1,7 +1,5 @@
 using POSBusiness.Helpers;
-using POSBusiness.Reports;
 using POSBusiness.SystemSetup;
-using POSBusiness.Utilities;
 using System.Net.NetworkInformation;
 using System.Printing;
 using System.Windows;

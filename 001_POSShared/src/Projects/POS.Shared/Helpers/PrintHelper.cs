@@ -1,7 +1,5 @@
 using POS.Shared.Kds;
-using POS.Shared.Windows;
 using POSBusiness;
-using POSBusiness.DataProcessing;
 using POSBusiness.Helpers;
 using System;
 using System.Collections.Generic;
@@ -12,7 +10,9 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows.Documents;
+using POSBusiness.Security;
 using zen = POSBusiness.Helpers.POSUtils;
+using static POSBusiness.Helpers.POSUtils;
 
 namespace POS.Shared.Helpers
 {
@@ -260,7 +260,7 @@ namespace POS.Shared.Helpers
 
             if (log.TotalGratuities > 0)
             {
-                strbuilder.AppendLine(zen.GratuitySummary(log));
+                strbuilder.AppendLine(GratuitySummary_orig(log));
             }
 
             if (log.TotalGiftCardRedemptions > 0)
@@ -349,133 +349,6 @@ namespace POS.Shared.Helpers
             }
         }
 
-        //The PrintReceipt method is under PrintHelper
-        public static async Task PrintReceipt(POSBusiness.Operation.POSOrder currentOrder, bool isReprint = false, bool isJournal = false)
-        {
-            try
-            {
-                int kitchenPrinterType = zen.CurrentPrinters.ReceiptPrinterType;
-
-                RawPrinterHelper.SetPrinterType(zen.CurrentPrinters.ReceiptPrinterName);
-                RawPrinterHelper.SetDefaults(kitchenPrinterType);
-
-                //Get the deposit for the order.
-                currentOrder.OrderDetailsList.AddRange(DepositOrder(currentOrder));
-                var orders = currentOrder.OrderDetailsList.Where(x => x.Status == (int)Constant.OrderStatus.Normal || x.Status == (int)Constant.OrderStatus.Refund);
-
-                //Print the receipt.
-                if (isJournal)
-                {
-                    //Print the journal. It should print configured printers that are named "JOURNAL". If no printer name is "JOURNAL" then it will print on the receipt printer
-                    var journals = zen.GetPrinters().Where(x => x.PrinterName.Contains("JOURNAL")).ToList();
-                    for (var i = 1; i <= zen.CurrentStore.SystemWideSettings.OrderJournalQty; i++)
-                    {
-                        foreach (var printer in journals)
-                        {
-                            try
-                            {
-                                RawPrinterHelper.SendStringToPrinter(printer.PrinterName, FormatTicket(orders, currentOrder, currentOrder.OrderID, true, isReprint, printer.PrinterType, printer.PartialCutCommand, printer.LineFeed, printer.LeftMargin, isJournal));
-                            }
-                            catch (Exception ex)
-                            {
-                                zen.ShowException(ex);
-                            }
-                        }
-
-                        if (journals.Count == 0)
-                        {
-                            RawPrinterHelper.SendStringToPrinter(zen.CurrentPrinters.ReceiptPrinterName, FormatTicket(orders, currentOrder, currentOrder.OrderID, true, isReprint, kitchenPrinterType, zen.CurrentPrinters.ReceiptPartialCutCommand, zen.CurrentPrinters.ReceiptPrinterLineFeed, zen.CurrentPrinters.ReceiptLeftMargin, isJournal));
-                        }
-                    }
-                }
-                else
-                {
-                    if (zen.CurrentPrinters.ReceiptPrinterType == (int)Constant.PrinterTypeOptions.Epson)
-                    {
-                        RawPrinterHelper.PrintDocument(FormatTicket(orders, currentOrder, currentOrder.OrderID, false, isReprint, kitchenPrinterType, zen.CurrentPrinters.ReceiptPartialCutCommand, zen.CurrentPrinters.ReceiptPrinterLineFeed, zen.CurrentPrinters.ReceiptLeftMargin, isJournal), zen.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - Receipt");
-                    }
-                    else
-                    {
-                        RawPrinterHelper.SendStringToPrinter(zen.CurrentPrinters.ReceiptPrinterName, FormatTicket(orders, currentOrder, currentOrder.OrderID, false, isReprint, kitchenPrinterType, zen.CurrentPrinters.ReceiptPartialCutCommand, zen.CurrentPrinters.ReceiptPrinterLineFeed, zen.CurrentPrinters.ReceiptLeftMargin, isJournal));
-                    }
-                }
-
-                if (zen.CurrentStore.SystemWideSettings.UseKDS && !string.IsNullOrEmpty(currentOrder.KdsPrinterName))
-                {
-                    if (currentOrder.KdsPrinterName != "NONE")
-                    {
-                        var printers = zen.GetPrinters();
-
-                        if (printers.Any(p => p.PrinterName == "JOURNAL"))
-                        {
-                            //We'll send a KDS order for each journal printer
-                            foreach (var journalPrinter in printers.Where(p => p.PrinterName == "JOURNAL"))
-                            {
-                                KitchenOrder kitchenOrder = new KitchenOrder()
-                                {
-                                    OrderID = currentOrder.OrderID,
-                                    KeysPairID = currentOrder.KeysPairID,
-                                    PrinterName = journalPrinter.PrinterName,
-                                    StationName = zen.CurrentStation.StationName,
-                                    OrderTime = currentOrder.TerminalDate,
-                                    DiningSection = currentOrder.TableSectionName,
-                                    DiningTable = (currentOrder.DiningTableID != "0") ? currentOrder.DiningTableName : $"{zen.GetLanguageResource("ABBREV.COUNTER")} {currentOrder.PickupID}",
-                                };
-
-                                if (!isReprint)
-                                {
-                                    var KdsOrders = orders.Where(j => j.PrintingGroup == zen.CurrentUser.POSEmployeeGroup.PrintingGroup && j.PrinterName == currentOrder.KdsPrinterName && j.ParentItemID == null && j.Status == (int)Constant.OrderStatus.Normal).ToList();
-
-                                    if (KdsOrders.Any())
-                                    {
-                                        await SendKDSOrder(kitchenOrder, KdsOrders, currentOrder, false);
-                                    }
-                                }
-                                else
-                                {
-                                    HandleReprint(orders, kitchenOrder, currentOrder);
-                                }
-                            }
-                        }
-                        else
-                        {
-                            if (printers.Any(j => j.PrinterName == currentOrder.KdsPrinterName))
-                            {
-                                KitchenOrder kitchenOrder = new KitchenOrder()
-                                {
-                                    OrderID = currentOrder.OrderID,
-                                    KeysPairID = currentOrder.KeysPairID,
-                                    PrinterName = currentOrder.KdsPrinterName,
-                                    StationName = zen.CurrentStation.StationName,
-                                    OrderTime = currentOrder.TerminalDate,
-                                    DiningSection = currentOrder.TableSectionName,
-                                    DiningTable = (currentOrder.DiningTableID != "0") ? currentOrder.DiningTableName : $"{zen.GetLanguageResource("ABBREV.COUNTER")} {currentOrder.PickupID}",
-                                };
-
-                                if (!isReprint)
-                                {
-                                    var KdsOrders = orders.Where(j => j.PrintingGroup == zen.CurrentUser.POSEmployeeGroup.PrintingGroup && j.PrinterName == currentOrder.KdsPrinterName && j.ParentItemID == null && j.Status == (int)Constant.OrderStatus.Normal).ToList();
-
-                                    if (KdsOrders.Any())
-                                    {
-                                        await SendKDSOrder(kitchenOrder, KdsOrders, currentOrder, false);
-                                    }
-                                }
-                                else
-                                {
-                                    HandleReprint(orders, kitchenOrder, currentOrder);
-                                }
-                            }
-                        }
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                zen.ShowException(ex);
-            }
-        }
-
         public static List<GroupedItem> GroupOrderDetails(POSBusiness.Operation.POSOrder currentOrder)
         {
             List<GroupedItem> groupedItems = new List<GroupedItem>();
@@ -520,7 +393,21 @@ namespace POS.Shared.Helpers
                             OptionList = item.OptionList,
                             IsGrouped = false,
                             HasOptions = item.OptionList != null && item.OptionList.Any(),
-                            IsByWeight = item.IsByWeight
+                            IsByWeight = item.IsByWeight,
+                            Status = item.Status,
+                            LongDistanceType = item.LongDistanceType,
+                            PickUp = item.PickUp,
+                            PickupTime = item.PickupTime,
+                            IsCarryOut = item.IsCarryOut,
+                            CutType = item.CutType,
+                            ItemNotes = item.ItemNotes,
+                            Discount = item.Discount,
+                            Custom1Amount = item.Custom1Amount,
+                            Custom2Amount = item.Custom2Amount,
+                            Custom3Amount = item.Custom3Amount,
+                            Custom4Amount = item.Custom4Amount,
+                            PriceOverrideReason = item.PriceOverrideReason,
+                            OverridePrice = item.OverridePrice
                         });
                     }
                 }
@@ -547,7 +434,21 @@ namespace POS.Shared.Helpers
                         OptionList = group.First().OptionList,
                         IsGrouped = true,
                         HasOptions = false,
-                        IsByWeight = false
+                        IsByWeight = false,
+                        Status = group.First().Status,
+                        LongDistanceType = group.First().LongDistanceType,
+                        PickUp = group.First().PickUp,
+                        PickupTime = group.First().PickupTime,
+                        IsCarryOut = group.First().IsCarryOut,
+                        CutType = group.First().CutType,
+                        ItemNotes = group.First().ItemNotes,
+                        Discount = group.Sum(i => i.Discount),
+                        Custom1Amount = group.Sum(i => i.Custom1Amount),
+                        Custom2Amount = group.Sum(i => i.Custom2Amount),
+                        Custom3Amount = group.Sum(i => i.Custom3Amount),
+                        Custom4Amount = group.Sum(i => i.Custom4Amount),
+                        PriceOverrideReason = group.First().PriceOverrideReason,
+                        OverridePrice = group.First().OverridePrice
                     });
                 }
             }
@@ -558,7 +459,7 @@ namespace POS.Shared.Helpers
         public static async Task PrintKitchen(POSBusiness.Operation.POSOrder currentOrder, ZenrilinPrinter printer, int copies = 1, bool isReprint = false)
         {
             {
-                if (string.IsNullOrEmpty(printer.PrinterName) || printer.PrinterName == "NONE")
+                if (string.IsNullOrEmpty(printer.Name) || printer.Name == "NONE")
                 {
                     return;
                 }
@@ -567,8 +468,8 @@ namespace POS.Shared.Helpers
                 if (copies > 5)
                     copies = 5;
 
-                RawPrinterHelper.SetPrinterType(printer.PrinterName);
-                RawPrinterHelper.SetDefaults(printer.PrinterType);
+                RawPrinterHelper.SetPrinterType(printer.Name);
+                RawPrinterHelper.SetDefaults(printer.Type);
 
                 int lineLength = RawPrinterHelper.line.Length;
                 StringBuilder strbuilder = new StringBuilder();
@@ -580,18 +481,18 @@ namespace POS.Shared.Helpers
                     strbuilder.AppendLine();
                     strbuilder.AppendLine();
                     strbuilder.AppendLine();
-                    strbuilder.AppendLine($"{currentOrder.TerminalDate.ToString("F")} {zen.CurrentEmployee.FullName}");
+                    strbuilder.AppendLine($"{currentOrder.OrderDate.ToString("F")} {ZenrilinPrincipal.CurrentIdentity.EmployeeFullName}");
                     strbuilder.AppendLine(RawPrinterHelper.BigFontOn + zen.CurrentSettings.Store.StoreName + RawPrinterHelper.BigFontOff);
                     strbuilder.AppendLine();
                     strbuilder.AppendLine($"{zen.GetLanguageResource("ABBREV.ORDER")} {zen.GetLanguageResource("BaconLabel").Replace(":", String.Empty)} # {currentOrder.BaconNumber}");
                     strbuilder.AppendLine();
                     strbuilder.AppendLine($"{zen.GetLanguageResource("ORDER SRC")}: {currentOrder.OrderSrcText}");
                     strbuilder.AppendLine();
-                    strbuilder.AppendLine($"{zen.GetLanguageResource("ABBREV.ORDER")} #{currentOrder.OrderID}");
+                    strbuilder.AppendLine($"{zen.GetLanguageResource("ABBREV.ORDER")} #{currentOrder.OrderNumber}");
                     strbuilder.AppendLine();
                     strbuilder.AppendLine($"{zen.GetLanguageResource("SERVER")}: {currentOrder.EmployeeName}");//SERVER
                     strbuilder.AppendLine();
-                    strbuilder.AppendLine($"{zen.GetLanguageResource("OrderType")}: {currentOrder.OrderTypeText}"); //ORDER TYPE
+                    strbuilder.AppendLine($"{zen.GetLanguageResource("OrderType")}: {zen.GetOrderTypeName(currentOrder.OrderType)}"); //ORDER TYPE
                     strbuilder.AppendLine();
 
 
@@ -603,36 +504,36 @@ namespace POS.Shared.Helpers
 
                     }
 
-                    if (currentOrder.DeliveryInfo != null)
+                    if (currentOrder.OrderType == POSBusiness.Operation.OrderType.Delivery)
                     {
 
-                        strbuilder.AppendLine($"{zen.GetLanguageResource("PHONE").ToUpper()}: {currentOrder.DeliveryInfo.Driver}");//Phone
+                        strbuilder.AppendLine($"{zen.GetLanguageResource("PHONE").ToUpper()}: {currentOrder.CustomerPhoneNumber}");//Phone
                         strbuilder.AppendLine();
                     }
                     else
                     {
-                        if (currentOrder.OrderDetailsWithoutDeposit.Any(p => p.LongDistanceType == 3))
+                        if (currentOrder.OrderDetailsList.Any(p => p.LongDistanceType == 3))
                         {
                             strbuilder.AppendLine($"Long Distance: Pickup");
                             strbuilder.AppendLine();
                         }
                     }
 
-                    if (currentOrder.DeliveryInfo != null)
+                    if (currentOrder.OrderType == POSBusiness.Operation.OrderType.Delivery)
                     {
-                        strbuilder.AppendLine($"{zen.GetLanguageResource("ADDRESS")}: {currentOrder.DeliveryInfo.FullAddress}");//Address
+                        strbuilder.AppendLine($"{zen.GetLanguageResource("ADDRESS")}: {currentOrder.CustomerAddress}");//Address
                         strbuilder.AppendLine();
 
                     }
 
-                    if (!string.IsNullOrEmpty(currentOrder.OrderNotes))
+                    if (!string.IsNullOrEmpty(currentOrder.Notes))
                     {
-                        strbuilder.AppendLine($"{zen.GetLanguageResource("ORDER Notes")}: {currentOrder.OrderNotes}");
+                        strbuilder.AppendLine($"{zen.GetLanguageResource("ORDER Notes")}: {currentOrder.Notes}");
                         strbuilder.AppendLine();
                     }
 
                     strbuilder.AppendLine();
-                    strbuilder.AppendLine($"{zen.GetLanguageResource("COVERS")}: {currentOrder.Guests.ToString()}");
+                    strbuilder.AppendLine($"{zen.GetLanguageResource("COVERS")}: {currentOrder.TotalGuests.ToString()}");
                     strbuilder.AppendLine();
                 }
 
@@ -660,7 +561,7 @@ namespace POS.Shared.Helpers
                             strbuilder.AppendLine();
                             if (zen.CurrentPrinters.ReceiptPrinterType == (int)Constant.PrinterTypeOptions.Epson)
                             {
-                                strbuilder = CleanESCPOSCommands(strbuilder);
+                                strbuilder = CleanESCPOSCommands(strbuilder, RawPrinterHelper.LeftMargin(printer.LeftMargin));
                             }
                             else
                             {
@@ -741,8 +642,8 @@ namespace POS.Shared.Helpers
                                     orderDetail.OptionList
                                         .Where(op => op.CategoryID == 9)
                                         .Select(op =>
-                                        string.Concat(op.ModQuantity > 1 ? $"{op.ModQuantity.ToString("n0")} x " : string.Empty,
-                                        op.OptionLevel >= 0 ? string.Empty : $"{GetLanguageResource("NO")} ",
+                                        string.Concat(op.Quantity > 1 ? $"{op.Quantity.ToString("n0")} x " : string.Empty,
+                                        op.Level >= 0 ? string.Empty : $"{GetLanguageResource("NO")} ",
                                         GetLanguageResource(op.CategoryText?.ToUpper() ?? string.Empty),
                                         ":",
                                         op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + zen.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
@@ -757,8 +658,8 @@ namespace POS.Shared.Helpers
                                     orderDetail.OptionList
                                         .Where(op => op.CategoryID == 10)
                                         .Select(op =>
-                                        string.Concat(op.ModQuantity > 1 ? $"{op.ModQuantity.ToString("n0")} x " : string.Empty,
-                                        op.OptionLevel >= 0 ? string.Empty : $"{GetLanguageResource("NO")} ",
+                                        string.Concat(op.Quantity > 1 ? $"{op.Quantity.ToString("n0")} x " : string.Empty,
+                                        op.Level >= 0 ? string.Empty : $"{GetLanguageResource("NO")} ",
                                         GetLanguageResource(op.CategoryText?.ToUpper() ?? string.Empty),
                                         ":",
                                         op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + zen.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
@@ -769,9 +670,9 @@ namespace POS.Shared.Helpers
                         }
 
                         //Weight details of items sold by weight.
-                        if (orderDetail.WeightDetails != null && orderDetail.WeightDetails.IsByWeight)
+                        if (orderDetail.IsByWeight && !string.IsNullOrEmpty(orderDetail.WeightDetails))
                         {
-                            strbuilder.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.BigFontOn + $"{orderDetail.WeightDetails.Weight} {orderDetail.WeightDetails.UnitSize}" + RawPrinterHelper.BigFontOff);
+                            strbuilder.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.BigFontOn + orderDetail.WeightDetails + RawPrinterHelper.BigFontOff);
 
                         }
 
@@ -782,7 +683,7 @@ namespace POS.Shared.Helpers
 
                         if (printer.OrderCoverPage)
                         {
-                            strbuilder.AppendLine($"{orderDetail.DiningTable}");
+                            strbuilder.AppendLine($"{currentOrder.TableName}");
                         }
 
                         if (printer.OrderDetailTicket)
@@ -843,29 +744,29 @@ namespace POS.Shared.Helpers
 
                 string sMargin = RawPrinterHelper.LeftMargin(printer.LeftMargin);
 
-                if (printer.PrinterType == (int)Constant.PrinterTypeOptions.Epson)
+                if (printer.Type == (int)Constant.PrinterTypeOptions.Epson)
                 {
                     strbuilder = CleanESCPOSCommands(strbuilder, sMargin);
                 }
                 for (int x = 0; x < copies; x++)
                 {
-                    if (printer.PrinterType == (int)Constant.PrinterTypeOptions.Epson)
+                    if (printer.Type == (int)Constant.PrinterTypeOptions.Epson)
                     {
-                        RawPrinterHelper.PrintDocument(strbuilder.ToString(), printer.PrinterName, "ZenrilinPOS - KitchenReceipt");
+                        RawPrinterHelper.PrintDocument(strbuilder.ToString(), printer.Name, "ZenrilinPOS - KitchenReceipt");
                     }
                     else
                     {
                         string text =  sMargin + RawPrinterHelper.AlignCenter + RawPrinterHelper.BigFontOff + strbuilder?.ToString();
-                        string cut = RawPrinterHelper.PartialCut(printer.PrinterType, printer.PartialCutCommand, true);
+                        string cut = RawPrinterHelper.PartialCut(printer.Type, printer.PartailCutCommand, true);
 
-                        RawPrinterHelper.SendStringToPrinter(printer.PrinterName,RawPrinterHelper.ConvertLatinChars(text + cut));
+                        RawPrinterHelper.SendStringToPrinter(printer.Name,RawPrinterHelper.ConvertLatinChars(text + cut));
                     }
                 }
             }
 
         }
 
-        private static async Task SendOrderAsync(KitchenOrder order)
+        private static async Task SendOrderAsync(POS.Shared.Kds.KitchenOrder order)
         {
             try
             {

@@ -1,5 +1,4 @@
 using POSBusiness.Helpers;
-using POSBusiness.TransactionManagement;
 using System;
 using System.Collections.Generic;
 using System.Linq;

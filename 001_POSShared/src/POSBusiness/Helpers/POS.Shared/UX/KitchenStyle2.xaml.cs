@@ -1,12 +1,10 @@
 using POSBusiness;
 using POSBusiness.Helpers;
-using System.Management;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Windows.Xps;
 using System.Xml.XPath;
 using Microsoft.Win32;
-using POSAdmin.WPF.Classes;
 using Syncfusion.Pdf;
 using Syncfusion.Pdf.Graphics;
 using System.Drawing.Printing;

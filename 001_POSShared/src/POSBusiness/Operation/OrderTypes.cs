@@ -1,0 +1,25 @@
+namespace POSBusiness.Operation;
+
+public enum OrderTypeEnum
+{
+    DineIn = 1,
+    TakeOut = 2,
+    Delivery = 3,
+    BarTab = 6,
+    BarLayaway = 70,
+    F1_Lost_Sale = 99,
+    F1_Layaway = 100,
+    DirectOrder = 110
+}
+
+public static class OrderType
+{
+    public const int Delivery = (int)OrderTypeEnum.Delivery;
+    public const int DirectOrder = (int)OrderTypeEnum.DirectOrder;
+}
+
+public static class CannonDetailStatus
+{
+    public const int Normal = 1;
+    public const int Void = 2;
+}
