@@ -42,7 +42,7 @@ public class ReceiptTests
         Assert.Contains("Cash:" + "12.96".PadLeft(42 - 5), receipt);
         Assert.Contains("Change:" + "7.04".PadLeft(42 - 7), receipt);
         Assert.Contains("** SETTLED:", receipt);
-        Assert.EndsWith(RawPrinterHelper.LineFeed(3) + RawPrinterHelper.PartialCutEPSON, receipt);
+        Assert.EndsWith(RawPrinterHelper.LineFeed(3) + RawPrinterHelper.PartialCutEPSON, receipt, StringComparison.Ordinal);
         Assert.Equal(string.Empty, Store.Printed(Store.Journal));
     }
 
@@ -95,7 +95,7 @@ public class ReceiptTests
         await PrintHelper.PrintReceipt(order);
 
         string receipt = Store.Printed(Store.Receipt);
-        Assert.Contains("*** VOIDED ***" + RawPrinterHelper.BigFontOff + "\nCustomer left\n", receipt);
+        Assert.Contains("*** VOIDED ***" + RawPrinterHelper.BigFontOff + "\nCustomer left\n", receipt, StringComparison.Ordinal);
         Assert.DoesNotContain("Burger", receipt);
     }
 

@@ -45,7 +45,7 @@ namespace POS.Shared.Helpers
                     : string.Empty;
 
 
-                table = RawPrinterHelper.ItemsFontSize + POSUtils.GetLanguageResource("Table") + ": " +
+                table = POSUtils.GetLanguageResource("Table") + ": " +
                         currentOrder.TableName;
                 kitchenOrder.Table = table + (string.IsNullOrEmpty(gestString) ? string.Empty : ", ") + gestString;
             }

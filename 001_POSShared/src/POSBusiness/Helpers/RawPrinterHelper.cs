@@ -49,7 +49,7 @@ public static class RawPrinterHelper
 
     public static string LeftMargin(int margin)
     {
-        return margin > 0 ? $"\u001DL{(char)(margin % 256)}{(char)(margin / 256)}" : string.Empty;
+        return $"\u001DL{(char)(margin % 256)}{(char)(margin / 256)}";
     }
 
     public static string LineFeed(int lines)
