@@ -20,7 +20,6 @@ namespace POSBusiness.Helpers
 
     public enum DocumentPrintSizeEnum
     {
-        Normal = 0,
         Large = 1
     }
 
@@ -28,8 +27,7 @@ namespace POSBusiness.Helpers
     {
         public enum OrderStatus
         {
-            Normal = 1,
-            Void = 2
+            Normal = 1
         }
 
         public enum PrinterTypeOptions

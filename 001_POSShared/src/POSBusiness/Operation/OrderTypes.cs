@@ -2,8 +2,6 @@ namespace POSBusiness.Operation;
 
 public enum OrderTypeEnum
 {
-    DineIn = 1,
-    TakeOut = 2,
     Delivery = 3,
     BarTab = 6,
     BarLayaway = 70,

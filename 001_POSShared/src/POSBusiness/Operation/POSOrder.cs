@@ -71,8 +71,6 @@ public class POSOrder
         return db.Ordervoidlogs.Where(v => v.OrderNumber == orderNumber).OrderByDescending(v => v.VoidDate).Select(v => v.VoidReason).FirstOrDefault() ?? string.Empty;
     }
 
-    public bool IsDirty => OrderDetailsList.Any(od => od.IsDirty);
-
     public void MarkAsClean()
     {
         foreach (var orderDetail in OrderDetailsList)

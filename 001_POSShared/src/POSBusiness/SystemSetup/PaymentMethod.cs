@@ -19,8 +19,7 @@ public enum PaymentMethod
     Custom8 = 16,
     Custom9 = 17,
     Custom10 = 18,
-    StoreCredit = 99,
-    Mixed = 9999
+    StoreCredit = 99
 }
 
 public enum GiftCardPaymentMethod
