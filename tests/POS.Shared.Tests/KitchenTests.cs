@@ -60,6 +60,7 @@ public class KitchenTests
         var order = ReceiptTests.Order();
         order.OrderDetailsList.Add(new POSOrderDetail { OrderDetailId = "D3", ItemName = "Soup", Status = 2, PrintTo = 1 });
         order.VoidedItems.Add("D3");
+        order.OrderDetailsList.Add(new POSOrderDetail { OrderDetailId = "D4", ItemName = "Broth", Quantity = 0.5m, PrintTo = 1 });
         using var server = KdsServer.Start(Kds);
 
         await new PrintHelper().PrintTicketAsync(new ZenrilinPrinter(1, 1), order);
@@ -72,7 +73,7 @@ public class KitchenTests
         Assert.Equal(("Grill", 7m, 1042m, "5", "Maria Lopez", "Dine In"), (sent.GetProperty("kdsStationAlias").GetString(), sent.GetProperty("ticketNumber").GetDecimal(),
             sent.GetProperty("orderNumber").GetDecimal(), sent.GetProperty("table").GetString(), sent.GetProperty("takenBy").GetString(), sent.GetProperty("orderType").GetString()));
         var items = sent.GetProperty("items").EnumerateArray().Select(i => $"{i.GetProperty("quantity")} {i.GetProperty("itemName")} {i.GetProperty("modifiers")} {i.GetProperty("station")} {(KitchenItemStatus)i.GetProperty("status").GetInt32()}");
-        Assert.Equal(new[] { "1 Burger [\"Extra cheese\"] Grill Active", "1 Lemonade  Grill Active", "1 Soup  Grill Voided" }, items);
+        Assert.Equal(new[] { "1 Burger [\"Extra cheese\"] Grill Active", "1 Lemonade  Grill Active", "1 Soup  Grill Voided", "0.5 Broth  Grill Active" }, items);
     }
 
     [Fact]
@@ -99,6 +100,10 @@ public class KitchenTests
         Assert.Contains(AlignCenter + EmphasizedOn + BigFontOn + "Pizza" + BigFontOff + EmphasizedOff + "\n" + AlignLeft + "EXTRA CHEESE:\n" + AlignLeft + "CRISPY:\n" + AlignLeft + "LARGE:\n" +
             AlignLeft + "NO ONIONS:\n2 x FRIES:\n" + AlignLeft + BigFontOn + "Well done" + BigFontOff + "\n", copy);
         Assert.Contains(BigFontOn + "Salmon" + BigFontOff + EmphasizedOff + "\n" + AlignLeft + BigFontOn + "1.25 lb @ 12.00/lb" + BigFontOff + "\n\n" + AlignLeft + "Discount: Staff\n" + AlignLeft + "PRICE OVERRIDE: Manager\n", copy);
+
+        POSUtils.CurrentPrinters.ReceiptPrinterType = 6;
+        await PrintHelper.PrintKitchen(order, new ZenrilinPrinter(1, 1) { OrderCoverPage = true, OrderDetailTicket = true }, copies: 7);
+        Assert.Equal(printed, Store.Printed(Store.Kitchen)[printed.Length..]);
     }
 
     [Fact]

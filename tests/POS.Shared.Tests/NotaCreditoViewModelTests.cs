@@ -29,4 +29,13 @@ public class NotaCreditoViewModelTests
 		Assert.Null(vm.Consecutivo);
 		Assert.Empty(vm.ItemList);
 	}
+
+	[Fact]
+	public void IncompleteFileIsReportedToTheCaller()
+	{
+		string xml = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "NotaCredito.xml"));
+		string path = Path.Combine(Path.GetTempPath(), "NotaCreditoSinClave.xml");
+		File.WriteAllText(path, xml.Replace("<Clave>50601012400310123456700100001030000000012199999999</Clave>", ""));
+		Assert.ThrowsAny<Exception>(() => new NotaCreditoViewModel(path));
+	}
 }

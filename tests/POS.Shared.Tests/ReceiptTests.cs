@@ -107,11 +107,14 @@ public class ReceiptTests
         var order = Order();
         order.OrderDetailsList.Add(new POSOrderDetail { OrderDetailId = "D3", ItemName = "Lemonade", ItemPrice = 2.50m, Tax1Amount = 0.20m });
         order.OrderDetailsList.Add(new POSOrderDetail { OrderDetailId = "D4", ItemName = "Soup", ItemPrice = 4.00m, Status = 2 });
+        order.OrderDetailsList.Add(new POSOrderDetail { OrderDetailId = "D5", ItemName = "Tea", ItemPrice = 2.00m, ItemNotes = "No sugar" });
+        order.OrderDetailsList.Add(new POSOrderDetail { OrderDetailId = "D6", ItemName = "Tea", ItemPrice = 2.00m, ItemNotes = "Lemon" });
 
         var groups = PrintHelper.GroupOrderDetails(order);
         await PrintHelper.PrintReceipt(order);
 
-        Assert.Equal(new[] { ("Burger", 1m, 8.50m, false), ("Lemonade", 2m, 5.00m, true) }, groups.Select(g => (g.ItemName, g.Quantity, g.ItemPrice, g.IsGrouped)));
+        Assert.Equal(new[] { ("Burger", 1m, 8.50m, false), ("Lemonade", 2m, 5.00m, true), ("Tea", 1m, 2.00m, false), ("Tea", 1m, 2.00m, false) }, groups.Select(g => (g.ItemName, g.Quantity, g.ItemPrice, g.IsGrouped)));
+        Assert.Equal(new[] { "No sugar", "Lemon" }, groups.Skip(2).Select(g => g.ItemNotes));
         Assert.Equal(0.40m, groups[1].Tax1Amount);
         Assert.Contains("2    Lemonade" + "5.00".PadLeft(42 - 13), Store.Printed(Store.Receipt));
     }

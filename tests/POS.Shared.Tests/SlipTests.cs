@@ -78,10 +78,10 @@ public class SlipTests
         POSUtils.CurrentPrinters.ReceiptPrinterType = 6;
 
         PrintHelper.PrintBalanceSplit("A\n");
-        PrintHelper.PrintDataToReceiptPrinter("B\n");
+        PrintHelper.PrintDataToReceiptPrinter("Café\n");
         PrintHelper.PrintDriverDispatch("C\n");
 
-        Assert.Equal("A\nB\nC\n", Store.Printed(Store.Receipt));
+        Assert.Equal("A\nCafé\nC\n", Store.Printed(Store.Receipt));
     }
 
     [Fact]

@@ -32,7 +32,7 @@ public class QuantityToStringConverter : IValueConverter
         {
             decimal qty = decimal.Parse(result);
 
-            if ((qty - Math.Truncate(qty)) > 0)
+            if ((qty - Math.Truncate(qty)) != 0)
             {
                 result = qty.ToString();
             }

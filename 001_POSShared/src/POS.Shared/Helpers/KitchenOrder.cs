@@ -41,7 +41,7 @@ namespace POS.Shared.Helpers
         
         public String? KdsItemName { get; set; }
 
-        public int Quantity { get; set; } = 1;
+        public decimal Quantity { get; set; } = 1;
         
         public List<String>? Options { get; set; }
         

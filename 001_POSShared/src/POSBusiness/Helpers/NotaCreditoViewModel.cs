@@ -74,8 +74,9 @@ namespace POS.Shared.ViewModels
 				ClaveComprobante = FacturaXML.GetElementsByTagName("Clave")[0].InnerText;
 				ClaveComprobanteReferencia = FacturaXML.GetElementsByTagName("InformacionReferencia")[0]["Numero"].InnerText;
 			}
-            catch (Exception ex)
+            catch (Exception)
             {
+                throw;
             }
         }
 	}

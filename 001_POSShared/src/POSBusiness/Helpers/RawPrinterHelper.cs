@@ -80,7 +80,7 @@ public static class RawPrinterHelper
 
     public static void PrintDocument(string text, string printerName, string documentName)
     {
-        WinSpool.WritePrinter(printerName, Encoding.UTF8.GetBytes(text));
+        WinSpool.WritePrinter(printerName, Encoding.Latin1.GetBytes(text));
     }
 
     public static void PrintLogo(string printerName, string logoPath)

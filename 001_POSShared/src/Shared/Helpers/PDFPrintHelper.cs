@@ -1125,6 +1125,11 @@ namespace POS.Shared.Helpers
             PrintServer printServer = new PrintServer();
             PrintQueueCollection printQueues = printServer.GetPrintQueues(new EnumeratedPrintQueueTypes[] { EnumeratedPrintQueueTypes.Local, EnumeratedPrintQueueTypes.Connections });
             printDialog.PrintQueue = printQueues.Where(q => q.FullName == printer.Name).FirstOrDefault();
+            if (printDialog.PrintQueue == null)
+            {
+                POSUtils.ErrorLog("PDFPrintHelper.GenerateKitchenReceipt\n\rPrinter not found: " + printer.Name);
+                return;
+            }
             FixedDocument fixedDocument = GetFixedDocument(ucRecipt, printDialog);
 
             printDialog.PrintDocument(fixedDocument.DocumentPaginator, "AuxPrinter");

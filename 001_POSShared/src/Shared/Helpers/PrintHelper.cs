@@ -170,7 +170,7 @@ namespace POS.Shared.Helpers
                     }
                     sb.AppendLine($"{RawPrinterHelper.AlignLeft}{RawPrinterHelper.ItemsFontSize}{itemToPrint}");
                     kdsItem.ItemId = orderDetail.OrderDetailId;
-                    kdsItem.Quantity = Convert.ToInt32(orderDetail.Quantity);
+                    kdsItem.Quantity = orderDetail.Quantity;
                     kdsItem.Item = itemToPrint;
                     if (!String.IsNullOrEmpty(secondLineItemName))
                     {

@@ -367,10 +367,11 @@ namespace POS.Shared.Helpers
                 var hasOptions = group.Any(i => i.OptionList != null && i.OptionList.Any());
                 var hasByWeightItems = group.Any(i => i.IsByWeight);
                 var hasDiscountItems = group.Any(i => !string.IsNullOrEmpty(i.DiscountName));
+                var hasDifferentNotes = group.Select(i => (i.ItemNotes, i.PickUp, i.PickupTime, i.IsCarryOut)).Distinct().Count() > 1;
                 
-                if (hasOptions || hasByWeightItems || hasDiscountItems)
+                if (hasOptions || hasByWeightItems || hasDiscountItems || hasDifferentNotes)
                 {
-                    // If items have options, are by weight items or have a discount, don't group them
+                    // If items have options, are by weight items, have a discount or differ in notes or pickup, don't group them
                     foreach (var item in group)
                     {
                         groupedItems.Add(new GroupedItem
@@ -559,7 +560,7 @@ namespace POS.Shared.Helpers
                             }
 
                             strbuilder.AppendLine();
-                            if (zen.CurrentPrinters.ReceiptPrinterType == (int)Constant.PrinterTypeOptions.Epson)
+                            if (printer.Type == (int)Constant.PrinterTypeOptions.Epson)
                             {
                                 strbuilder = CleanESCPOSCommands(strbuilder, RawPrinterHelper.LeftMargin(printer.LeftMargin));
                             }
@@ -609,7 +610,7 @@ namespace POS.Shared.Helpers
 
                             if (orderDetail.OptionList.Any(op => op.CategoryID == 7)) //Mods
                             {
-                                strbuilder.AppendLine(RawPrinterHelper.AlignLeft + (zen.CurrentPrinters.ReceiptPrinterType == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOn : string.Empty) +
+                                strbuilder.AppendLine(RawPrinterHelper.AlignLeft + (printer.Type == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOn : string.Empty) +
                                     string.Join(Environment.NewLine,
                                     orderDetail.OptionList
                                         .Where(op => op.CategoryID == 7)
@@ -617,13 +618,13 @@ namespace POS.Shared.Helpers
                                         string.Concat(GetLanguageResource(op.CategoryText?.ToUpper() ?? string.Empty),
                                         ":",
                                         op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + zen.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
-                                    )) + (zen.CurrentPrinters.ReceiptPrinterType == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOff : string.Empty)
+                                    )) + (printer.Type == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOff : string.Empty)
                                 );
                             }
 
                             if (orderDetail.OptionList.Any(op => op.CategoryID == 8)) //Preps
                             {
-                                strbuilder.AppendLine(RawPrinterHelper.AlignLeft + (zen.CurrentPrinters.ReceiptPrinterType == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOn : string.Empty) +
+                                strbuilder.AppendLine(RawPrinterHelper.AlignLeft + (printer.Type == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOn : string.Empty) +
                                     string.Join(Environment.NewLine,
                                     orderDetail.OptionList
                                         .Where(op => op.CategoryID == 8)
@@ -631,13 +632,13 @@ namespace POS.Shared.Helpers
                                         string.Concat(GetLanguageResource(op.CategoryText?.ToUpper() ?? string.Empty),
                                         ":",
                                         op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + zen.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
-                                    )) + (zen.CurrentPrinters.ReceiptPrinterType == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOff : string.Empty)
+                                    )) + (printer.Type == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOff : string.Empty)
                                 );
                             }
 
                             if (orderDetail.OptionList.Any(op => op.CategoryID == 9)) //Sizes category
                             {
-                                strbuilder.AppendLine(RawPrinterHelper.AlignLeft + (zen.CurrentPrinters.ReceiptPrinterType == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOn : string.Empty) +
+                                strbuilder.AppendLine(RawPrinterHelper.AlignLeft + (printer.Type == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOn : string.Empty) +
                                     string.Join(Environment.NewLine,
                                     orderDetail.OptionList
                                         .Where(op => op.CategoryID == 9)
@@ -647,13 +648,13 @@ namespace POS.Shared.Helpers
                                         GetLanguageResource(op.CategoryText?.ToUpper() ?? string.Empty),
                                         ":",
                                         op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + zen.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
-                                    )) + (zen.CurrentPrinters.ReceiptPrinterType == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOff : string.Empty)
+                                    )) + (printer.Type == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOff : string.Empty)
                                 );
                             }
 
                             if (orderDetail.OptionList.Any(op => op.CategoryID == 10)) //Sides
                             {
-                                strbuilder.AppendLine(RawPrinterHelper.AlignLeft + (zen.CurrentPrinters.ReceiptPrinterType == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOn : string.Empty) +
+                                strbuilder.AppendLine(RawPrinterHelper.AlignLeft + (printer.Type == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOn : string.Empty) +
                                     string.Join(Environment.NewLine,
                                     orderDetail.OptionList
                                         .Where(op => op.CategoryID == 10)
@@ -663,7 +664,7 @@ namespace POS.Shared.Helpers
                                         GetLanguageResource(op.CategoryText?.ToUpper() ?? string.Empty),
                                         ":",
                                         op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + zen.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
-                                    )) + (zen.CurrentPrinters.ReceiptPrinterType == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOff : string.Empty)
+                                    )) + (printer.Type == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOff : string.Empty)
                                 );
                             }
 

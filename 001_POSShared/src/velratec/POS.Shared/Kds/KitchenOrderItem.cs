@@ -6,7 +6,7 @@ namespace POS.Shared.Kds
     {
         public string ItemId { get; set; }
         public string ItemName { get; set; }
-        public int Quantity { get; set; }
+        public decimal Quantity { get; set; }
         public List<string> Modifiers { get; set; }
         public string Station { get; set; }
         public bool IsDone { get; set; }
