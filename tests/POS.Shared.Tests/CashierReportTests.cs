@@ -85,7 +85,7 @@ public class CashierReportTests
         Store.Open();
         POSUtils.PaymentMethods[1].Description = "Cheque";
 
-        string summary = PrintHelper.GratuitySummary_orig(new POSCashier { TotalCashGratuity = 4m, TotalChecksGratuity = 2.50m, TotalCreditCardsGratuity = 6m, TotalChargeAccountGratuity = 3m, TotalCustom0Gratuity = 1.50m });
+        string summary = PrintHelper.GratuitySummary(new POSCashier { TotalCashGratuity = 4m, TotalChecksGratuity = 2.50m, TotalCreditCardsGratuity = 6m, TotalChargeAccountGratuity = 3m, TotalCustom0Gratuity = 1.50m });
 
         Assert.Contains("GRATUITY SUMMARY", summary);
         Assert.Contains(Line("Cash Gratuity:", 4m), summary);

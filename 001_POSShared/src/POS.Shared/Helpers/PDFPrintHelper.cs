@@ -316,9 +316,9 @@ namespace POS.Shared.Helpers
                     {
                         if (POSUtils.CurrentSettings.Store.SystemWideSettings.UseRepDominicanaNCF)
                         {
-                            var fortaHeader = formaPago.Equals("B02") ? "FACTURA DE CONSUMO" + Environment.NewLine
+                            var invoiceTypeHeader = formaPago.Equals("B02") ? "FACTURA DE CONSUMO" + Environment.NewLine
                                 : "FACTURA DE CREDITO FISCAL" + Environment.NewLine;
-                            ucReceipt.txtTicketNumber.Text = $"{fortaHeader}{ucReceipt.txtblockTicketNum.Text} {formaPago}{CurrentOrder.TicketNumber.ToString().PadLeft(POSUtils.CurrentSettings.Store.SystemWideSettings.TicketNumberPadding, '0')}";
+                            ucReceipt.txtTicketNumber.Text = $"{invoiceTypeHeader}{ucReceipt.txtblockTicketNum.Text} {formaPago}{CurrentOrder.TicketNumber.ToString().PadLeft(POSUtils.CurrentSettings.Store.SystemWideSettings.TicketNumberPadding, '0')}";
 
                             ucReceipt.txtblockTicketNum.FontSize = 14;
                             ucReceipt.txtblockTicketNum.Visibility = System.Windows.Visibility.Collapsed;
@@ -377,26 +377,26 @@ namespace POS.Shared.Helpers
                 decimal totalPaySurcharge = decimal.Zero;
                 if (CurrentOrder.PaymentList.Any())
                 {
-                    string paySurchartgeDesc = "";
+                    string paySurchargeDesc = "";
                     if (CurrentOrder.PaymentList.Count == 1)
                     {
                         var item = CurrentOrder.PaymentList.Where(p => p.PaymentSurchargeAmount > 0).FirstOrDefault();
                         if (item != null)
                         {
                             totalPaySurcharge = item.PaymentSurchargeAmount;
-                            paySurchartgeDesc = item.SurchargeDescription + ":";
+                            paySurchargeDesc = item.SurchargeDescription + ":";
                         }
                     }
                     else if (CurrentOrder.PaymentList.Count > 1)
                     {
                         totalPaySurcharge = CurrentOrder.PaymentList.Sum(p => p.PaymentSurchargeAmount);
-                        paySurchartgeDesc = POSUtils.GetLanguageResource("PaymentTypeSurcharges") + ":";
+                        paySurchargeDesc = POSUtils.GetLanguageResource("PaymentTypeSurcharges") + ":";
                     }
 
                     if (totalPaySurcharge > decimal.Zero)
                     {
                         ucReceipt.txtblockPaymentSurchargeDesc.Visibility = System.Windows.Visibility.Visible;
-                        ucReceipt.txtblockPaymentSurchargeDesc.Text = paySurchartgeDesc;
+                        ucReceipt.txtblockPaymentSurchargeDesc.Text = paySurchargeDesc;
                         ucReceipt.txtPaymentSurchargeAmount.Visibility = System.Windows.Visibility.Visible;
                         ucReceipt.txtPaymentSurchargeAmount.Text = totalPaySurcharge.ToString($"c{POSUtils.CurrentSettings.Store.SystemWideSettings.NumberOfDecimals}");
                     }
@@ -417,7 +417,7 @@ namespace POS.Shared.Helpers
                     && !string.IsNullOrWhiteSpace(POSUtils.CurrentSettings.Store.SystemWideSettings.ForeignCurrencyRate))
                 {
                     string txtForeignCurrencyAmount = "";
-                    txtForeignCurrencyAmount = POSUtils.CalculateForeingCurrencyAmount(totalAmountDue).Item2;
+                    txtForeignCurrencyAmount = POSUtils.CalculateForeignCurrencyAmount(totalAmountDue).Item2;
                     if (!string.IsNullOrWhiteSpace(txtForeignCurrencyAmount))
                     {
                         ucReceipt.txtAmountInForeignCurrency.Text = txtForeignCurrencyAmount;
@@ -489,11 +489,11 @@ namespace POS.Shared.Helpers
                 ucReceipt.LineFeed.Margin = new Thickness(0, LineFeed * 2, 0, 0);
                 ucReceipt.LineFeed.Height = LineFeed * 2;
 
-                foreach (var od in CurrentOrder.OrderDetailsList.Where(i => i.Status == CannonDetailStatus.Normal))
+                foreach (var od in CurrentOrder.OrderDetailsList.Where(i => i.Status == OrderDetailStatus.Normal))
                 {
-                    if (od.OptionList.Any(o => o.Status == CannonDetailStatus.Void))
+                    if (od.OptionList.Any(o => o.Status == OrderDetailStatus.Void))
                     {
-                        var options = od.OptionList.Where(o => o.Status == CannonDetailStatus.Normal);
+                        var options = od.OptionList.Where(o => o.Status == OrderDetailStatus.Normal);
                         var newOl = new POSOrderDetailList();
                         foreach (var newOption in options)
                         {
@@ -555,7 +555,7 @@ namespace POS.Shared.Helpers
                 {
                     if (POSUtils.CurrentSettings.Store.SystemWideSettings.PrintTaxPerItemOnReceipts)
                     {
-                        foreach (var item in CurrentOrder.OrderDetailsList.Where(i => i.Status == CannonDetailStatus.Normal))
+                        foreach (var item in CurrentOrder.OrderDetailsList.Where(i => i.Status == OrderDetailStatus.Normal))
                         {
                             string taxDetails = string.Empty;
                             string taxStr = string.Empty;
@@ -593,7 +593,7 @@ namespace POS.Shared.Helpers
                             }
                         }
                     }
-                    ucReceipt.ListBoxItems.ItemsSource = CurrentOrder.OrderDetailsList.Where(i => i.Status == CannonDetailStatus.Normal);
+                    ucReceipt.ListBoxItems.ItemsSource = CurrentOrder.OrderDetailsList.Where(i => i.Status == OrderDetailStatus.Normal);
                 }
 
                 PrintDialog printDialog = new PrintDialog();
@@ -765,9 +765,9 @@ namespace POS.Shared.Helpers
                     {
                         if (POSUtils.CurrentSettings.Store.SystemWideSettings.UseRepDominicanaNCF)
                         {
-                            var fortaHeader = formaPago.Equals("B02") ? "FACTURA DE CONSUMO" + Environment.NewLine
+                            var invoiceTypeHeader = formaPago.Equals("B02") ? "FACTURA DE CONSUMO" + Environment.NewLine
                                 : "FACTURA DE CREDITO FISCAL" + Environment.NewLine;
-                            ucReceipt.txtTicketNumber.Text = $"{fortaHeader}{ucReceipt.txtblockTicketNum.Text} {formaPago}{CurrentOrder.TicketNumber.ToString().PadLeft(POSUtils.CurrentSettings.Store.SystemWideSettings.TicketNumberPadding, '0')}";
+                            ucReceipt.txtTicketNumber.Text = $"{invoiceTypeHeader}{ucReceipt.txtblockTicketNum.Text} {formaPago}{CurrentOrder.TicketNumber.ToString().PadLeft(POSUtils.CurrentSettings.Store.SystemWideSettings.TicketNumberPadding, '0')}";
 
                             ucReceipt.txtblockTicketNum.FontSize = 14;
                             ucReceipt.txtblockTicketNum.Visibility = System.Windows.Visibility.Collapsed;
@@ -826,26 +826,26 @@ namespace POS.Shared.Helpers
                 decimal totalPaySurcharge = decimal.Zero;
                 if (CurrentOrder.PaymentList.Any())
                 {
-                    string paySurchartgeDesc = "";
+                    string paySurchargeDesc = "";
                     if (CurrentOrder.PaymentList.Count == 1)
                     {
                         var item = CurrentOrder.PaymentList.Where(p => p.PaymentSurchargeAmount > 0).FirstOrDefault();
                         if (item != null)
                         {
                             totalPaySurcharge = item.PaymentSurchargeAmount;
-                            paySurchartgeDesc = item.SurchargeDescription + ":";
+                            paySurchargeDesc = item.SurchargeDescription + ":";
                         }
                     }
                     else if (CurrentOrder.PaymentList.Count > 1)
                     {
                         totalPaySurcharge = CurrentOrder.PaymentList.Sum(p => p.PaymentSurchargeAmount);
-                        paySurchartgeDesc = POSUtils.GetLanguageResource("PaymentTypeSurcharges") + ":";
+                        paySurchargeDesc = POSUtils.GetLanguageResource("PaymentTypeSurcharges") + ":";
                     }
 
                     if (totalPaySurcharge > decimal.Zero)
                     {
                         ucReceipt.txtblockPaymentSurchargeDesc.Visibility = System.Windows.Visibility.Visible;
-                        ucReceipt.txtblockPaymentSurchargeDesc.Text = paySurchartgeDesc;
+                        ucReceipt.txtblockPaymentSurchargeDesc.Text = paySurchargeDesc;
                         ucReceipt.txtPaymentSurchargeAmount.Visibility = System.Windows.Visibility.Visible;
                         ucReceipt.txtPaymentSurchargeAmount.Text = totalPaySurcharge.ToString($"c{POSUtils.CurrentSettings.Store.SystemWideSettings.NumberOfDecimals}");
                     }
@@ -866,7 +866,7 @@ namespace POS.Shared.Helpers
                     && !string.IsNullOrWhiteSpace(POSUtils.CurrentSettings.Store.SystemWideSettings.ForeignCurrencyRate))
                 {
                     string txtForeignCurrencyAmount = "";
-                    txtForeignCurrencyAmount = POSUtils.CalculateForeingCurrencyAmount(totalAmountDue).Item2;
+                    txtForeignCurrencyAmount = POSUtils.CalculateForeignCurrencyAmount(totalAmountDue).Item2;
                     if (!string.IsNullOrWhiteSpace(txtForeignCurrencyAmount))
                     {
                         ucReceipt.txtAmountInForeignCurrency.Text = txtForeignCurrencyAmount;
@@ -987,7 +987,7 @@ namespace POS.Shared.Helpers
                 {
                     if (POSUtils.CurrentSettings.Store.SystemWideSettings.PrintTaxPerItemOnReceipts)
                     {
-                        foreach (var item in CurrentOrder.OrderDetailsList.Where(i => i.Status == CannonDetailStatus.Normal))
+                        foreach (var item in CurrentOrder.OrderDetailsList.Where(i => i.Status == OrderDetailStatus.Normal))
                         {
                             string taxDetails = string.Empty;
                             string taxStr = string.Empty;
@@ -1025,7 +1025,7 @@ namespace POS.Shared.Helpers
                             }
                         }
                     }
-                    ucReceipt.ListBoxItems.ItemsSource = CurrentOrder.OrderDetailsList.Where(i => i.Status == CannonDetailStatus.Normal);
+                    ucReceipt.ListBoxItems.ItemsSource = CurrentOrder.OrderDetailsList.Where(i => i.Status == OrderDetailStatus.Normal);
                 }
 
                 PrintDialog printDialog = new PrintDialog();
@@ -1084,10 +1084,10 @@ namespace POS.Shared.Helpers
             CurrentOrder.PrintProperties = printProperties;
 
             KitchenStyle2 ucRecipt = new();
-            if (printer.TopMargen > 0)
+            if (printer.TopMargin > 0)
             {
-                ucRecipt.TopLineFeed.Margin = new Thickness(0, printer.TopMargen * 2, 0, 0);
-                ucRecipt.TopLineFeed.Height = printer.TopMargen * 2;
+                ucRecipt.TopLineFeed.Margin = new Thickness(0, printer.TopMargin * 2, 0, 0);
+                ucRecipt.TopLineFeed.Height = printer.TopMargin * 2;
             }
 
             if (!string.IsNullOrEmpty(CurrentOrder.KitchenCoordinationMsg))

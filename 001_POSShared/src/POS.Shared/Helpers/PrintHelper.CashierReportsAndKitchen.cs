@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using POSBusiness.Security;
-using zen = POSBusiness.Helpers.POSUtils;
 using static POSBusiness.Helpers.POSUtils;
 
 namespace POS.Shared.Helpers
@@ -20,14 +19,14 @@ namespace POS.Shared.Helpers
     {
         public static string PrintCashierOutReport(POSBusiness.SystemSetup.POSCashier log)
         {
-            if (string.IsNullOrEmpty(zen.CurrentPrinters.ReceiptPrinterName) ||
-                zen.CurrentPrinters.ReceiptPrinterName == "NONE")
+            if (string.IsNullOrEmpty(POSUtils.CurrentPrinters.ReceiptPrinterName) ||
+                POSUtils.CurrentPrinters.ReceiptPrinterName == "NONE")
             {
                 return string.Empty;
             }
 
-            RawPrinterHelper.SetPrinterType(zen.CurrentPrinters.ReceiptPrinterName);
-            RawPrinterHelper.SetDefaults(zen.CurrentPrinters.ReceiptPrinterType);
+            RawPrinterHelper.SetPrinterType(POSUtils.CurrentPrinters.ReceiptPrinterName);
+            RawPrinterHelper.SetDefaults(POSUtils.CurrentPrinters.ReceiptPrinterType);
 
             int lineLength = RawPrinterHelper.line.Length;
             StringBuilder strbuilder = new StringBuilder();
@@ -35,166 +34,166 @@ namespace POS.Shared.Helpers
 
             if (!log.IsStaffBank)
             {
-                s = zen.GetLanguageResource("CashierClosingReport");
+                s = POSUtils.GetLanguageResource("CashierClosingReport");
             }
             else
             {
-                s = zen.GetLanguageResource("StaffBankClosingReport");
+                s = POSUtils.GetLanguageResource("StaffBankClosingReport");
             }
 
-            strbuilder.AppendLine(RawPrinterHelper.AlignCenter + zen.CurrentSettings.Store.StoreAddress);
-            strbuilder.AppendLine(zen.CurrentSettings.Store.City + ", " + zen.CurrentSettings.Store.State + " " + zen.CurrentSettings.Store.PostalCode);
+            strbuilder.AppendLine(RawPrinterHelper.AlignCenter + POSUtils.CurrentSettings.Store.StoreAddress);
+            strbuilder.AppendLine(POSUtils.CurrentSettings.Store.City + ", " + POSUtils.CurrentSettings.Store.State + " " + POSUtils.CurrentSettings.Store.PostalCode);
             strbuilder.AppendLine();
             strbuilder.AppendLine(RawPrinterHelper.AlignCenter + RawPrinterHelper.BigFontOn + s + RawPrinterHelper.BigFontOff);
             strbuilder.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.line);
-            strbuilder.AppendLine($"{zen.GetLanguageResource("ReportNumber")}: {log.ReportNumber}");
-            strbuilder.AppendLine($"{zen.GetLanguageResource("StartedBy")}: {log.EmployeeLogInFullName}");
-            strbuilder.AppendLine($"{zen.GetLanguageResource("Station")} #: {log.StationId}");
-            strbuilder.AppendLine($"{zen.GetLanguageResource("LogInDate")}: {log.CashierLogInDate.Value.ToString("g")}");
-            strbuilder.AppendLine($"{zen.GetLanguageResource("LogOutDate")}: {log.CashierLogOutDate.Value.ToString("g")}");
-            strbuilder.AppendLine($"{zen.GetLanguageResource("ClosedBy")}: {log.EmployeeLogOutFullName}");
+            strbuilder.AppendLine($"{POSUtils.GetLanguageResource("ReportNumber")}: {log.ReportNumber}");
+            strbuilder.AppendLine($"{POSUtils.GetLanguageResource("StartedBy")}: {log.EmployeeLogInFullName}");
+            strbuilder.AppendLine($"{POSUtils.GetLanguageResource("Station")} #: {log.StationId}");
+            strbuilder.AppendLine($"{POSUtils.GetLanguageResource("LogInDate")}: {log.CashierLogInDate.Value.ToString("g")}");
+            strbuilder.AppendLine($"{POSUtils.GetLanguageResource("LogOutDate")}: {log.CashierLogOutDate.Value.ToString("g")}");
+            strbuilder.AppendLine($"{POSUtils.GetLanguageResource("ClosedBy")}: {log.EmployeeLogOutFullName}");
             strbuilder.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.line);
 
-            string opening = zen.GetLanguageResource("RegisterStartAmount") + ":";
+            string opening = POSUtils.GetLanguageResource("RegisterStartAmount") + ":";
             strbuilder.AppendLine($"{opening}{log.StartingAmount.ToString("n2").PadLeft(lineLength - opening.Length)}");
 
-            string total = zen.GetLanguageResource("TotalFromActivities") + ":";
+            string total = POSUtils.GetLanguageResource("TotalFromActivities") + ":";
             decimal grand = log.GrandTotalFromPayments;
             strbuilder.AppendLine($"{total}{grand.ToString("n2").PadLeft(lineLength - total.Length)}");
 
             decimal AR = log.TotalAR_Cash + log.TotalARChecks + log.TotalARCreditCards;
             if (AR > 0)
             {
-                string cred = zen.GetLanguageResource("AccountReceivablePayments") + ":";
-                strbuilder.AppendLine($"{cred}{AR.ToString("n2").PadLeft(lineLength - cred.Length)}");
+                string arPayments = POSUtils.GetLanguageResource("AccountReceivablePayments") + ":";
+                strbuilder.AppendLine($"{arPayments}{AR.ToString("n2").PadLeft(lineLength - arPayments.Length)}");
             }
 
-            string outP = zen.GetLanguageResource("PayOuts") + ":";
-            strbuilder.AppendLine($"{outP}{(log.TotalPayOuts * -1).ToString("n2").PadLeft(lineLength - outP.Length)}");
+            string payOuts = POSUtils.GetLanguageResource("PayOuts") + ":";
+            strbuilder.AppendLine($"{payOuts}{(log.TotalPayOuts * -1).ToString("n2").PadLeft(lineLength - payOuts.Length)}");
 
-            string refu = zen.GetLanguageResource("ReportRefunds") + ":";
-            strbuilder.AppendLine($"{refu}{(log.TotalRefunds * -1).ToString("n2").PadLeft(lineLength - refu.Length)}");
+            string refunds = POSUtils.GetLanguageResource("ReportRefunds") + ":";
+            strbuilder.AppendLine($"{refunds}{(log.TotalRefunds * -1).ToString("n2").PadLeft(lineLength - refunds.Length)}");
 
             if (log.TotalCashDrawerIn > 0)
             {
-                string manCashIn = zen.GetLanguageResource("ManualCashDrawerIns") + ":";
+                string manCashIn = POSUtils.GetLanguageResource("ManualCashDrawerIns") + ":";
                 strbuilder.AppendLine($"{manCashIn}{log.TotalCashDrawerIn.ToString("n2").PadLeft(lineLength - manCashIn.Length)}");
             }
 
             if (log.TotalCashDrawerOut > 0)
             {
-                string manCashOut = zen.GetLanguageResource("ManualCashDrawerOuts") + ":";
+                string manCashOut = POSUtils.GetLanguageResource("ManualCashDrawerOuts") + ":";
                 strbuilder.AppendLine($"{manCashOut}{(log.TotalCashDrawerOut * -1).ToString("n2").PadLeft(lineLength - manCashOut.Length)}");
             }
 
-            string regis = zen.GetLanguageResource("NetFromRegister") + ":";
-            strbuilder.AppendLine().AppendLine($"{regis}{log.TotalMoneyExpected.ToString("n2").PadLeft(lineLength - regis.Length)}");
+            string netFromRegister = POSUtils.GetLanguageResource("NetFromRegister") + ":";
+            strbuilder.AppendLine().AppendLine($"{netFromRegister}{log.TotalMoneyExpected.ToString("n2").PadLeft(lineLength - netFromRegister.Length)}");
 
-            string cash = zen.GetPaymentMethodName(1, true) + ":";
+            string cash = POSUtils.GetPaymentMethodName(1, true) + ":";
             decimal pCash = log.TotalCash;
             strbuilder.AppendLine().AppendLine($"{cash}{pCash.ToString("n2").PadLeft(lineLength - cash.Length)}");
 
             //22 - Consider AR - Checks when total of checks
             if (log.TotalChecks > 0 || log.TotalARChecks > 0)
             {
-                string checc = zen.GetPaymentMethodName(2, true) + ":";
+                string checks = POSUtils.GetPaymentMethodName(2, true) + ":";
                 decimal pCheck = log.TotalChecks + log.TotalARChecks;
-                strbuilder.AppendLine($"{checc}{pCheck.ToString("n2").PadLeft(lineLength - checc.Length)}");
+                strbuilder.AppendLine($"{checks}{pCheck.ToString("n2").PadLeft(lineLength - checks.Length)}");
             }
 
             //23 - Add all the amounts to the total cards.
-            string card = zen.GetLanguageResource("TotalCards") + ":";
+            string card = POSUtils.GetLanguageResource("TotalCards") + ":";
             decimal pCard = log.TotalCreditCards + log.TotalARCreditCards;
             strbuilder.AppendLine($"{card}{pCard.ToString("n2").PadLeft(lineLength - card.Length)}");
 
             string strLabel = string.Empty;
             if (log.TotalChargeAccount > 0)
             {
-                strLabel = zen.GetPaymentMethodName(7, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(7, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalChargeAccount.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalEBT > 0)
             {
-                strLabel = zen.GetPaymentMethodName(6, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(6, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalEBT.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom0 > 0)
             {
-                strLabel = zen.GetPaymentMethodName(8, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(8, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom0.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom1 > 0)
             {
-                strLabel = zen.GetPaymentMethodName(9, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(9, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom1.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom2 > 0)
             {
-                strLabel = zen.GetPaymentMethodName(10, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(10, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom2.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom3 > 0)
             {
-                strLabel = zen.GetPaymentMethodName(11, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(11, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom3.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom4 > 0)
             {
-                strLabel = zen.GetPaymentMethodName(12, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(12, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom4.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom5 > 0)
             {
-                strLabel = zen.GetPaymentMethodName(13, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(13, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom5.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom6 > 0)
             {
-                strLabel = zen.GetPaymentMethodName(14, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(14, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom6.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom7 > 0)
             {
-                strLabel = zen.GetPaymentMethodName(15, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(15, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom7.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom8 > 0)
             {
-                strLabel = zen.GetPaymentMethodName(16, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(16, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom8.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom9 > 0)
             {
-                strLabel = zen.GetPaymentMethodName(17, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(17, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom9.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom10 > 0)
             {
-                strLabel = zen.GetPaymentMethodName(18, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName(18, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom10.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
@@ -203,108 +202,108 @@ namespace POS.Shared.Helpers
             if (AR > 0)
             {
                 strbuilder.AppendLine().AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.line);
-                strbuilder.AppendLine(RawPrinterHelper.AlignLeft + zen.GetLanguageResource("AccountsReceivablePaymentsBreakDown"));
+                strbuilder.AppendLine(RawPrinterHelper.AlignLeft + POSUtils.GetLanguageResource("AccountsReceivablePaymentsBreakDown"));
                 strbuilder.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.line);
 
                 if (log.TotalAR_Cash > 0)
                 {
-                    string arCash = zen.GetLanguageResource("TotalCash") + ":";
+                    string arCash = POSUtils.GetLanguageResource("TotalCash") + ":";
                     strbuilder.AppendLine($"{arCash}{log.TotalAR_Cash.ToString("n2").PadLeft(lineLength - arCash.Length)}");
                 }
 
                 if (log.TotalARChecks > 0)
                 {
-                    string arCheks = zen.GetLanguageResource("TotalChecks") + ":";
-                    strbuilder.AppendLine($"{arCheks}{log.TotalARChecks.ToString("n2").PadLeft(lineLength - arCheks.Length)}");
+                    string arChecks = POSUtils.GetLanguageResource("TotalChecks") + ":";
+                    strbuilder.AppendLine($"{arChecks}{log.TotalARChecks.ToString("n2").PadLeft(lineLength - arChecks.Length)}");
                 }
 
                 if (log.TotalARCreditCards > 0)
                 {
-                    string arCards = zen.GetLanguageResource("TotalCards") + ":";
+                    string arCards = POSUtils.GetLanguageResource("TotalCards") + ":";
                     strbuilder.AppendLine($"{arCards}{log.TotalARCreditCards.ToString("n2").PadLeft(lineLength - arCards.Length)}");
                 }
 
                 strbuilder.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.line);
             }
 
-            string cashe = zen.GetLanguageResource("TotalOnHand") + ":";
-            strbuilder.AppendLine().AppendLine($"{cashe}{log.TotalMoneyOnHand.ToString("n2").PadLeft(lineLength - cashe.Length)}");
+            string onHand = POSUtils.GetLanguageResource("TotalOnHand") + ":";
+            strbuilder.AppendLine().AppendLine($"{onHand}{log.TotalMoneyOnHand.ToString("n2").PadLeft(lineLength - onHand.Length)}");
 
-            string startin = zen.GetLanguageResource("CashToWithdraw") + ":";
-            decimal withdra = log.TotalCash - log.StartingAmount;
-            strbuilder.AppendLine().AppendLine($"{startin}{withdra.ToString("n2").PadLeft(lineLength - startin.Length)}");
+            string cashToWithdraw = POSUtils.GetLanguageResource("CashToWithdraw") + ":";
+            decimal withdrawAmount = log.TotalCash - log.StartingAmount;
+            strbuilder.AppendLine().AppendLine($"{cashToWithdraw}{withdrawAmount.ToString("n2").PadLeft(lineLength - cashToWithdraw.Length)}");
 
             if (log.TotalTax1 > 0)
             {
-                strbuilder.AppendLine().AppendLine($"{zen.GetTaxName(1)}: {log.TotalTax1.ToString("n2")}");
+                strbuilder.AppendLine().AppendLine($"{POSUtils.GetTaxName(1)}: {log.TotalTax1.ToString("n2")}");
             }
             if (log.TotalTax2 > 0)
             {
-                strbuilder.AppendLine().AppendLine($"{zen.GetTaxName(2)}: {log.TotalTax2.ToString("n2")}");
+                strbuilder.AppendLine().AppendLine($"{POSUtils.GetTaxName(2)}: {log.TotalTax2.ToString("n2")}");
             }
             if (log.TotalTax3 > 0)
             {
-                strbuilder.AppendLine().AppendLine($"{zen.GetTaxName(3)}: {log.TotalTax3.ToString("n2")}");
+                strbuilder.AppendLine().AppendLine($"{POSUtils.GetTaxName(3)}: {log.TotalTax3.ToString("n2")}");
             }
             if (log.TotalTax4 > 0)
             {
-                strbuilder.AppendLine().AppendLine($"{zen.GetTaxName(4)}: {log.TotalTax4.ToString("n2")}");
+                strbuilder.AppendLine().AppendLine($"{POSUtils.GetTaxName(4)}: {log.TotalTax4.ToString("n2")}");
             }
 
             if (log.DiscrepancyAmount != 0)
             {
-                string descp = log.DiscrepancyAmount > 0 ? zen.GetLanguageResource("RegisterOver") + ":" : zen.GetLanguageResource("RegisterShort") + ":";
+                string descp = log.DiscrepancyAmount > 0 ? POSUtils.GetLanguageResource("RegisterOver") + ":" : POSUtils.GetLanguageResource("RegisterShort") + ":";
                 strbuilder.AppendLine().AppendLine($"{RawPrinterHelper.EmphasizedOn}{descp}{log.DiscrepancyAmount.ToString("n2").PadLeft(lineLength - descp.Length)}{RawPrinterHelper.EmphasizedOff}");
                 strbuilder.AppendLine().AppendLine(log.DiscrepancyReason);
             }
 
             if (log.TotalGratuities > 0)
             {
-                strbuilder.AppendLine(GratuitySummary_orig(log));
+                strbuilder.AppendLine(GratuitySummary(log));
             }
 
             if (log.TotalGiftCardRedemptions > 0)
             {
                 strbuilder.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.line);
-                strbuilder.AppendLine(RawPrinterHelper.AlignCenter + zen.GetLanguageResource("GiftCardRedemptions"));
+                strbuilder.AppendLine(RawPrinterHelper.AlignCenter + POSUtils.GetLanguageResource("GiftCardRedemptions"));
                 strbuilder.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.line);
 
-                string strTotal = zen.GetLanguageResource("Total") + ":";
+                string strTotal = POSUtils.GetLanguageResource("Total") + ":";
                 strbuilder.AppendLine($"{strTotal}{log.TotalGiftCardRedemptions.ToString("n2").PadLeft(lineLength - strTotal.Length)}");
             }
 
-            strbuilder.AppendLine().AppendLine($"{RawPrinterHelper.AlignCenter}{zen.GetLanguageResource("Printed")} {System.DateTime.Now.ToString("g")}");
+            strbuilder.AppendLine().AppendLine($"{RawPrinterHelper.AlignCenter}{POSUtils.GetLanguageResource("Printed")} {System.DateTime.Now.ToString("g")}");
 
-            string sMargin = RawPrinterHelper.LeftMargin(zen.CurrentPrinters.ReceiptLeftMargin);
+            string sMargin = RawPrinterHelper.LeftMargin(POSUtils.CurrentPrinters.ReceiptLeftMargin);
 
-            if (zen.CurrentPrinters.ReceiptPrinterType == 6)
+            if (POSUtils.CurrentPrinters.ReceiptPrinterType == 6)
             {
                 strbuilder = CleanESCPOSCommands(strbuilder, sMargin);
             }
 
-            if (zen.CurrentPrinters.ReceiptPrinterType == 6)
+            if (POSUtils.CurrentPrinters.ReceiptPrinterType == 6)
             {
-                RawPrinterHelper.PrintDocument(strbuilder.ToString(), zen.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - CashierOutReport");
+                RawPrinterHelper.PrintDocument(strbuilder.ToString(), POSUtils.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - CashierOutReport");
             }
             else
             {
 
-                RawPrinterHelper.SendStringToPrinter(zen.CurrentPrinters.ReceiptPrinterName, RawPrinterHelper.ConvertLatinChars(sMargin +
-            RawPrinterHelper.AlignCenter + RawPrinterHelper.BigFontOff + strbuilder?.ToString() + RawPrinterHelper.LineFeed(zen.CurrentPrinters.ReceiptPrinterLineFeed) + RawPrinterHelper.PartialCut(zen.CurrentPrinters.ReceiptPrinterType, zen.CurrentPrinters.ReceiptPartialCutCommand)));
+                RawPrinterHelper.SendStringToPrinter(POSUtils.CurrentPrinters.ReceiptPrinterName, RawPrinterHelper.ConvertLatinChars(sMargin +
+            RawPrinterHelper.AlignCenter + RawPrinterHelper.BigFontOff + strbuilder?.ToString() + RawPrinterHelper.LineFeed(POSUtils.CurrentPrinters.ReceiptPrinterLineFeed) + RawPrinterHelper.PartialCut(POSUtils.CurrentPrinters.ReceiptPrinterType, POSUtils.CurrentPrinters.ReceiptPartialCutCommand)));
             }
             return strbuilder.ToString();
         }
 
         public static void PrintCashierInReport(POSBusiness.SystemSetup.POSCashier log)
         {
-            if (string.IsNullOrEmpty(zen.CurrentPrinters.ReceiptPrinterName) ||
-                zen.CurrentPrinters.ReceiptPrinterName == "NONE")
+            if (string.IsNullOrEmpty(POSUtils.CurrentPrinters.ReceiptPrinterName) ||
+                POSUtils.CurrentPrinters.ReceiptPrinterName == "NONE")
             {
                 return;
             }
 
-            RawPrinterHelper.SetPrinterType(zen.CurrentPrinters.ReceiptPrinterName);
-            RawPrinterHelper.SetDefaults(zen.CurrentPrinters.ReceiptPrinterType);
+            RawPrinterHelper.SetPrinterType(POSUtils.CurrentPrinters.ReceiptPrinterName);
+            RawPrinterHelper.SetDefaults(POSUtils.CurrentPrinters.ReceiptPrinterType);
 
             int lineLength = RawPrinterHelper.line.Length;
             StringBuilder strbuilder = new StringBuilder();
@@ -313,39 +312,39 @@ namespace POS.Shared.Helpers
 
             if (!log.IsStaffBank)
             {
-                s = zen.GetLanguageResource("CashierIn");
+                s = POSUtils.GetLanguageResource("CashierIn");
             }
             else
             {
-                s = zen.GetLanguageResource("StaffBankStartingReport");
+                s = POSUtils.GetLanguageResource("StaffBankStartingReport");
             }
 
             strbuilder.AppendLine(RawPrinterHelper.AlignCenter + s);
             strbuilder.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.line);
-            strbuilder.AppendLine($"{zen.GetLanguageResource("StartedBy")}: {log.EmployeeLogInFullName}");
-            strbuilder.AppendLine($"{zen.GetLanguageResource("Station")} #: {log.StationId}");
-            strbuilder.AppendLine($"{zen.GetLanguageResource("LogInDate")}: {log.CashierLogInDate.Value.ToString("g")}");
+            strbuilder.AppendLine($"{POSUtils.GetLanguageResource("StartedBy")}: {log.EmployeeLogInFullName}");
+            strbuilder.AppendLine($"{POSUtils.GetLanguageResource("Station")} #: {log.StationId}");
+            strbuilder.AppendLine($"{POSUtils.GetLanguageResource("LogInDate")}: {log.CashierLogInDate.Value.ToString("g")}");
 
             strbuilder.AppendLine(MoneyCount(log.AdditionalCash));
 
-            string opening = zen.GetLanguageResource("RegisterStartAmount") + ":";
+            string opening = POSUtils.GetLanguageResource("RegisterStartAmount") + ":";
             strbuilder.AppendLine($"{opening}{log.StartingAmount.ToString("n2").PadLeft(lineLength - opening.Length)}");
 
-            string sMargin = RawPrinterHelper.LeftMargin(zen.CurrentPrinters.ReceiptLeftMargin);
+            string sMargin = RawPrinterHelper.LeftMargin(POSUtils.CurrentPrinters.ReceiptLeftMargin);
 
-            if (zen.CurrentPrinters.ReceiptPrinterType == 6)
+            if (POSUtils.CurrentPrinters.ReceiptPrinterType == 6)
             {
                 strbuilder = CleanESCPOSCommands(strbuilder, sMargin);
             }
 
-            if (zen.CurrentPrinters.ReceiptPrinterType == 6)
+            if (POSUtils.CurrentPrinters.ReceiptPrinterType == 6)
             {
-                RawPrinterHelper.PrintDocument(strbuilder.ToString(), zen.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - CashierInReport");
+                RawPrinterHelper.PrintDocument(strbuilder.ToString(), POSUtils.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - CashierInReport");
             }
             else
             {
-                RawPrinterHelper.SendStringToPrinter(zen.CurrentPrinters.ReceiptPrinterName, RawPrinterHelper.ConvertLatinChars(sMargin +
-            RawPrinterHelper.AlignCenter + RawPrinterHelper.BigFontOff + strbuilder?.ToString() + RawPrinterHelper.LineFeed(zen.CurrentPrinters.ReceiptPrinterLineFeed) + RawPrinterHelper.PartialCut(zen.CurrentPrinters.ReceiptPrinterType, zen.CurrentPrinters.ReceiptPartialCutCommand)));
+                RawPrinterHelper.SendStringToPrinter(POSUtils.CurrentPrinters.ReceiptPrinterName, RawPrinterHelper.ConvertLatinChars(sMargin +
+            RawPrinterHelper.AlignCenter + RawPrinterHelper.BigFontOff + strbuilder?.ToString() + RawPrinterHelper.LineFeed(POSUtils.CurrentPrinters.ReceiptPrinterLineFeed) + RawPrinterHelper.PartialCut(POSUtils.CurrentPrinters.ReceiptPrinterType, POSUtils.CurrentPrinters.ReceiptPartialCutCommand)));
             }
         }
 
@@ -483,24 +482,24 @@ namespace POS.Shared.Helpers
                     strbuilder.AppendLine();
                     strbuilder.AppendLine();
                     strbuilder.AppendLine($"{currentOrder.OrderDate.ToString("F")} {ZenrilinPrincipal.CurrentIdentity.EmployeeFullName}");
-                    strbuilder.AppendLine(RawPrinterHelper.BigFontOn + zen.CurrentSettings.Store.StoreName + RawPrinterHelper.BigFontOff);
+                    strbuilder.AppendLine(RawPrinterHelper.BigFontOn + POSUtils.CurrentSettings.Store.StoreName + RawPrinterHelper.BigFontOff);
                     strbuilder.AppendLine();
-                    strbuilder.AppendLine($"{zen.GetLanguageResource("ABBREV.ORDER")} {zen.GetLanguageResource("BaconLabel").Replace(":", String.Empty)} # {currentOrder.BaconNumber}");
+                    strbuilder.AppendLine($"{POSUtils.GetLanguageResource("ABBREV.ORDER")} {POSUtils.GetLanguageResource("BaconLabel").Replace(":", String.Empty)} # {currentOrder.BaconNumber}");
                     strbuilder.AppendLine();
-                    strbuilder.AppendLine($"{zen.GetLanguageResource("ORDER SRC")}: {currentOrder.OrderSrcText}");
+                    strbuilder.AppendLine($"{POSUtils.GetLanguageResource("ORDER SRC")}: {currentOrder.OrderSrcText}");
                     strbuilder.AppendLine();
-                    strbuilder.AppendLine($"{zen.GetLanguageResource("ABBREV.ORDER")} #{currentOrder.OrderNumber}");
+                    strbuilder.AppendLine($"{POSUtils.GetLanguageResource("ABBREV.ORDER")} #{currentOrder.OrderNumber}");
                     strbuilder.AppendLine();
-                    strbuilder.AppendLine($"{zen.GetLanguageResource("SERVER")}: {currentOrder.EmployeeName}");//SERVER
+                    strbuilder.AppendLine($"{POSUtils.GetLanguageResource("SERVER")}: {currentOrder.EmployeeName}");//SERVER
                     strbuilder.AppendLine();
-                    strbuilder.AppendLine($"{zen.GetLanguageResource("OrderType")}: {zen.GetOrderTypeName(currentOrder.OrderType)}"); //ORDER TYPE
+                    strbuilder.AppendLine($"{POSUtils.GetLanguageResource("OrderType")}: {POSUtils.GetOrderTypeName(currentOrder.OrderType)}"); //ORDER TYPE
                     strbuilder.AppendLine();
 
 
                     if (!string.IsNullOrEmpty(currentOrder.CustomerName))
                     {
 
-                        strbuilder.AppendLine($"{zen.GetLanguageResource("NAME")}: {currentOrder.CustomerName}");//NAME
+                        strbuilder.AppendLine($"{POSUtils.GetLanguageResource("NAME")}: {currentOrder.CustomerName}");//NAME
                         strbuilder.AppendLine();
 
                     }
@@ -508,7 +507,7 @@ namespace POS.Shared.Helpers
                     if (currentOrder.OrderType == POSBusiness.Operation.OrderType.Delivery)
                     {
 
-                        strbuilder.AppendLine($"{zen.GetLanguageResource("PHONE").ToUpper()}: {currentOrder.CustomerPhoneNumber}");//Phone
+                        strbuilder.AppendLine($"{POSUtils.GetLanguageResource("PHONE").ToUpper()}: {currentOrder.CustomerPhoneNumber}");//Phone
                         strbuilder.AppendLine();
                     }
                     else
@@ -522,19 +521,19 @@ namespace POS.Shared.Helpers
 
                     if (currentOrder.OrderType == POSBusiness.Operation.OrderType.Delivery)
                     {
-                        strbuilder.AppendLine($"{zen.GetLanguageResource("ADDRESS")}: {currentOrder.CustomerAddress}");//Address
+                        strbuilder.AppendLine($"{POSUtils.GetLanguageResource("ADDRESS")}: {currentOrder.CustomerAddress}");//Address
                         strbuilder.AppendLine();
 
                     }
 
                     if (!string.IsNullOrEmpty(currentOrder.Notes))
                     {
-                        strbuilder.AppendLine($"{zen.GetLanguageResource("ORDER Notes")}: {currentOrder.Notes}");
+                        strbuilder.AppendLine($"{POSUtils.GetLanguageResource("ORDER Notes")}: {currentOrder.Notes}");
                         strbuilder.AppendLine();
                     }
 
                     strbuilder.AppendLine();
-                    strbuilder.AppendLine($"{zen.GetLanguageResource("COVERS")}: {currentOrder.TotalGuests.ToString()}");
+                    strbuilder.AppendLine($"{POSUtils.GetLanguageResource("COVERS")}: {currentOrder.TotalGuests.ToString()}");
                     strbuilder.AppendLine();
                 }
 
@@ -617,7 +616,7 @@ namespace POS.Shared.Helpers
                                         .Select(op =>
                                         string.Concat(GetLanguageResource(op.CategoryText?.ToUpper() ?? string.Empty),
                                         ":",
-                                        op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + zen.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
+                                        op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + POSUtils.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
                                     )) + (printer.Type == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOff : string.Empty)
                                 );
                             }
@@ -631,7 +630,7 @@ namespace POS.Shared.Helpers
                                         .Select(op =>
                                         string.Concat(GetLanguageResource(op.CategoryText?.ToUpper() ?? string.Empty),
                                         ":",
-                                        op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + zen.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
+                                        op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + POSUtils.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
                                     )) + (printer.Type == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOff : string.Empty)
                                 );
                             }
@@ -647,7 +646,7 @@ namespace POS.Shared.Helpers
                                         op.Level >= 0 ? string.Empty : $"{GetLanguageResource("NO")} ",
                                         GetLanguageResource(op.CategoryText?.ToUpper() ?? string.Empty),
                                         ":",
-                                        op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + zen.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
+                                        op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + POSUtils.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
                                     )) + (printer.Type == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOff : string.Empty)
                                 );
                             }
@@ -663,7 +662,7 @@ namespace POS.Shared.Helpers
                                         op.Level >= 0 ? string.Empty : $"{GetLanguageResource("NO")} ",
                                         GetLanguageResource(op.CategoryText?.ToUpper() ?? string.Empty),
                                         ":",
-                                        op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + zen.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
+                                        op.IsWhole ? string.Empty : string.Concat(Environment.NewLine, GetLanguageResource(op.GroupingText?.ToUpper() ?? string.Empty), ":") + POSUtils.GetLanguageResource(op.PortionText?.ToUpper() ?? string.Empty))
                                     )) + (printer.Type == (int)Constant.PrinterTypeOptions.Epson ? RawPrinterHelper.BigFontOff : string.Empty)
                                 );
                             }
@@ -689,41 +688,41 @@ namespace POS.Shared.Helpers
 
                         if (printer.OrderDetailTicket)
                         {
-                            if (zen.CurrentSettings.Store.TipCustom1Name != null)
+                            if (POSUtils.CurrentSettings.Store.TipCustom1Name != null)
                             {
                                 if (orderDetail.Custom1Amount > decimal.Zero)
                                 {
-                                    strbuilder.AppendLine(RawPrinterHelper.AlignLeft + $"{zen.CurrentSettings.Store.TipCustom1Name}: {POSBusiness.Helpers.POSUtils.RenderCurrencyAmount(orderDetail.Custom1Amount, zen.CurrentStore.CurrencySymbol)}");
+                                    strbuilder.AppendLine(RawPrinterHelper.AlignLeft + $"{POSUtils.CurrentSettings.Store.TipCustom1Name}: {POSUtils.RenderCurrencyAmount(orderDetail.Custom1Amount, POSUtils.CurrentStore.CurrencySymbol)}");
                                 }
                             }
 
-                            if (zen.CurrentSettings.Store.TipCustom2Name != null)
+                            if (POSUtils.CurrentSettings.Store.TipCustom2Name != null)
                             {
                                 if (orderDetail.Custom2Amount > decimal.Zero)
                                 {
-                                    strbuilder.AppendLine(RawPrinterHelper.AlignLeft + $"{zen.CurrentSettings.Store.TipCustom2Name}: {POSBusiness.Helpers.POSUtils.RenderCurrencyAmount(orderDetail.Custom2Amount, zen.CurrentStore.CurrencySymbol)}");
+                                    strbuilder.AppendLine(RawPrinterHelper.AlignLeft + $"{POSUtils.CurrentSettings.Store.TipCustom2Name}: {POSUtils.RenderCurrencyAmount(orderDetail.Custom2Amount, POSUtils.CurrentStore.CurrencySymbol)}");
                                 }
                             }
 
-                            if (zen.CurrentSettings.Store.TipCustom3Name != null)
+                            if (POSUtils.CurrentSettings.Store.TipCustom3Name != null)
                             {
                                 if (orderDetail.Custom3Amount > decimal.Zero)
                                 {
-                                    strbuilder.AppendLine(RawPrinterHelper.AlignLeft + $"{zen.CurrentSettings.Store.TipCustom3Name}: {POSBusiness.Helpers.POSUtils.RenderCurrencyAmount(orderDetail.Custom3Amount, zen.CurrentStore.CurrencySymbol)}");
+                                    strbuilder.AppendLine(RawPrinterHelper.AlignLeft + $"{POSUtils.CurrentSettings.Store.TipCustom3Name}: {POSUtils.RenderCurrencyAmount(orderDetail.Custom3Amount, POSUtils.CurrentStore.CurrencySymbol)}");
                                 }
                             }
 
-                            if (zen.CurrentSettings.Store.TipCustom4Name != null)
+                            if (POSUtils.CurrentSettings.Store.TipCustom4Name != null)
                             {
                                 if (orderDetail.Custom4Amount > decimal.Zero)
                                 {
-                                    strbuilder.AppendLine(RawPrinterHelper.AlignLeft + $"{zen.CurrentSettings.Store.TipCustom4Name}: {POSBusiness.Helpers.POSUtils.RenderCurrencyAmount(orderDetail.Custom4Amount, zen.CurrentStore.CurrencySymbol)}");
+                                    strbuilder.AppendLine(RawPrinterHelper.AlignLeft + $"{POSUtils.CurrentSettings.Store.TipCustom4Name}: {POSUtils.RenderCurrencyAmount(orderDetail.Custom4Amount, POSUtils.CurrentStore.CurrencySymbol)}");
                                 }
                             }
 
                             if (!string.IsNullOrEmpty(orderDetail.DiscountName) && orderDetail.Discount > 0)
                             {
-                                strbuilder.AppendLine(RawPrinterHelper.AlignLeft + $"{POSBusiness.Helpers.POSUtils.GetLanguageResource("Message.Discount")}: {orderDetail.DiscountName}");
+                                strbuilder.AppendLine(RawPrinterHelper.AlignLeft + $"{POSUtils.GetLanguageResource("Message.Discount")}: {orderDetail.DiscountName}");
                             }
 
                             if (!string.IsNullOrEmpty(orderDetail.PriceOverrideReason) && orderDetail.OverridePrice > 0)
@@ -758,7 +757,7 @@ namespace POS.Shared.Helpers
                     else
                     {
                         string text =  sMargin + RawPrinterHelper.AlignCenter + RawPrinterHelper.BigFontOff + strbuilder?.ToString();
-                        string cut = RawPrinterHelper.PartialCut(printer.Type, printer.PartailCutCommand, true);
+                        string cut = RawPrinterHelper.PartialCut(printer.Type, printer.PartialCutCommand, true);
 
                         RawPrinterHelper.SendStringToPrinter(printer.Name,RawPrinterHelper.ConvertLatinChars(text + cut));
                     }
@@ -771,7 +770,7 @@ namespace POS.Shared.Helpers
         {
             try
             {
-                if (!zen.CurrentStore.SystemWideSettings.UseKDS)
+                if (!POSUtils.CurrentStore.SystemWideSettings.UseKDS)
                 {
                     return;
                 }

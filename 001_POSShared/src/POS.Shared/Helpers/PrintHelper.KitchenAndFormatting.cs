@@ -38,7 +38,7 @@ namespace POS.Shared.Helpers
             if (!string.IsNullOrEmpty(currentOrder.TableName))
             {
                 string table = string.Empty;
-                string gestString = POSUtils.CurrentSettings.Store.SystemWideSettings.UseGuestCountForDineInOrders &&
+                string guestString = POSUtils.CurrentSettings.Store.SystemWideSettings.UseGuestCountForDineInOrders &&
                                     currentOrder.TotalGuests > 0 &&
                                     POSUtils.CurrentSettings.Store.SystemWideSettings.PrintTotalGuestCountOnKitchen
                     ? currentOrder.TotalGuests + " " + POSUtils.GetLanguageResource("Guests")
@@ -47,7 +47,7 @@ namespace POS.Shared.Helpers
 
                 table = POSUtils.GetLanguageResource("Table") + ": " +
                         currentOrder.TableName;
-                kitchenOrder.Table = table + (string.IsNullOrEmpty(gestString) ? string.Empty : ", ") + gestString;
+                kitchenOrder.Table = table + (string.IsNullOrEmpty(guestString) ? string.Empty : ", ") + guestString;
             }
 
             string customerInfo = string.Empty;
@@ -99,7 +99,7 @@ namespace POS.Shared.Helpers
             string printerInfo = string.IsNullOrEmpty(printer.Alias) ? printer.Name : printer.Alias;
 
             report.AppendLine(RawPrinterHelper.BigFontOn + RawPrinterHelper.AlignCenter +
-                              (printer.TopMargen > 0 ? RawPrinterHelper.LineFeed(printer.TopMargen) : string.Empty) +
+                              (printer.TopMargin > 0 ? RawPrinterHelper.LineFeed(printer.TopMargin) : string.Empty) +
                               printerInfo + RawPrinterHelper.BigFontOff);
             report.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.line);
 

@@ -16,7 +16,7 @@ namespace POS.Shared.Helpers
             if ((string.IsNullOrEmpty(printer.Name) || printer.Name == "NONE") && printer.KdsStation == "NONE")
                 return;
 
-            var o = new KitchenOrder();
+            var kitchenOrder = new KitchenOrder();
             var kdsItems = new List<KitchenItemDTO>();
 
             RawPrinterHelper.SetPrinterType(printer.Name);
@@ -24,46 +24,46 @@ namespace POS.Shared.Helpers
 
             var sb = new StringBuilder();
             var name = string.IsNullOrEmpty(printer.Alias) ? printer.Name : printer.Alias;
-            o.PrinterName = name;
+            kitchenOrder.PrinterName = name;
             sb.AppendLine(string.Concat(new string[]
             {
                 RawPrinterHelper.BigFontOn, RawPrinterHelper.AlignCenter,
-                (printer.TopMargen > 0) ? RawPrinterHelper.LineFeed(printer.TopMargen): string.Empty,
+                (printer.TopMargin > 0) ? RawPrinterHelper.LineFeed(printer.TopMargin): string.Empty,
                 name,
                 RawPrinterHelper.BigFontOff
             }));
             sb.AppendLine(string.Concat(RawPrinterHelper.AlignLeft, RawPrinterHelper.line));
             sb.AppendLine($"{RawPrinterHelper.BigFontOn}{RawPrinterHelper.ItemsFontSize}{POSUtils.GetLanguageResource("TicketNumberHashtag")}: {currentOrder.TicketNumber.ToString().PadLeft(POSUtils.CurrentSettings.Store.SystemWideSettings.TicketNumberPadding, '0')}{RawPrinterHelper.BigFontOff}");
-            o.TicketNumber = $"{POSUtils.GetLanguageResource("TicketNumberHashtag")}: {currentOrder.TicketNumber}";
+            kitchenOrder.TicketNumber = $"{POSUtils.GetLanguageResource("TicketNumberHashtag")}: {currentOrder.TicketNumber}";
             var dateString = string.Concat(POSUtils.GetLanguageResource("Date"), ": ", currentOrder.OrderDate.ToString());
             sb.AppendLine(dateString);
-            o.Date = dateString;
+            kitchenOrder.Date = dateString;
             var stationReceiptString = $"{POSUtils.GetLanguageResource("Station")}: {currentOrder.StationId}";
             sb.AppendLine(stationReceiptString);
-            o.StationNumber = stationReceiptString;
+            kitchenOrder.StationNumber = stationReceiptString;
             if (!string.IsNullOrEmpty(currentOrder.TableName))
             {
                 string guests = string.Empty;
                 if (POSUtils.CurrentSettings.Store.SystemWideSettings.UseGuestCountForDineInOrders && currentOrder.TotalGuests > 0 && POSUtils.CurrentSettings.Store.SystemWideSettings.PrintTotalGuestCountOnKitchen)
                     guests = $"{currentOrder.TotalGuests} {POSUtils.GetLanguageResource("Guests")}";
 
-                string tablenumber = string.Concat(RawPrinterHelper.ItemsFontSize, POSUtils.GetLanguageResource("Table"), ": ", currentOrder.TableName);
-                sb.AppendLine($"{ tablenumber }{ (!string.IsNullOrEmpty(guests) ? ", " : string.Empty) }{ guests }{ RawPrinterHelper.BigFontOff }");
-                o.Table = $"{ tablenumber.Replace(RawPrinterHelper.ItemsFontSize, "") }{ (!string.IsNullOrEmpty(guests) ? ", " : string.Empty) }{ guests }";
+                string tableNumber = string.Concat(RawPrinterHelper.ItemsFontSize, POSUtils.GetLanguageResource("Table"), ": ", currentOrder.TableName);
+                sb.AppendLine($"{ tableNumber }{ (!string.IsNullOrEmpty(guests) ? ", " : string.Empty) }{ guests }{ RawPrinterHelper.BigFontOff }");
+                kitchenOrder.Table = $"{ tableNumber.Replace(RawPrinterHelper.ItemsFontSize, "") }{ (!string.IsNullOrEmpty(guests) ? ", " : string.Empty) }{ guests }";
             }
             if (POSUtils.CurrentSettings.Station.ShowSpecialInstructions && !string.IsNullOrEmpty(currentOrder.Notes))
             {
                 sb.AppendLine($"{RawPrinterHelper.ItemsFontSize}{currentOrder.Notes}{RawPrinterHelper.BigFontOff}");
-                o.Notes = currentOrder.Notes + Environment.NewLine;
+                kitchenOrder.Notes = currentOrder.Notes + Environment.NewLine;
             }
             var employee = string.Concat(POSUtils.GetLanguageResource("Employee"), ": ", currentOrder.EmployeeName);
             sb.AppendLine(employee);
-            o.EmployeeName = employee;
+            kitchenOrder.EmployeeName = employee;
             if (!POSUtils.CurrentPrinters.HideOrderNumber && currentOrder.OrderType < 110)
             {
                 var orderNumber = $"{POSUtils.GetLanguageResource("OrderNumberHashtag")}: {currentOrder.OrderNumber}";
                 sb.AppendLine(orderNumber);
-                o.OrderNumber = orderNumber;
+                kitchenOrder.OrderNumber = orderNumber;
             }
             sb.AppendLine(RawPrinterHelper.line);
 
@@ -102,7 +102,7 @@ namespace POS.Shared.Helpers
             if (!string.IsNullOrEmpty(customerInfo))
             {
                 sb.AppendLine(customerInfo);
-                o.CustomerInfo = customerLabel;
+                kitchenOrder.CustomerInfo = customerLabel;
             }
 
             int item = 0, kitchenLimit = 1;
@@ -181,17 +181,17 @@ namespace POS.Shared.Helpers
                     if (orderDetail.OptionList.Any())//Si tiene opciones
                     {
                         List<string> options = new List<string>();
-                        foreach (POSOrderDetail options2 in orderDetail.OptionList)//Recorrer las opciones
+                        foreach (POSOrderDetail option in orderDetail.OptionList)//Recorrer las opciones
                         {
-                            if (options2.Status == 1 && options2.Level >= 0)
+                            if (option.Status == 1 && option.Level >= 0)
                             {
                                 //Printing option                            
                                 string optionIndent = "".PadLeft(firstColumnLength + 2, ' ');
-                                itemName = options2.ItemName;
+                                itemName = option.ItemName;
                                 int itemLength = secondColumnLength;
-                                if (POSUtils.CurrentPrinters.UseAuxLanguageForKitchen && !string.IsNullOrEmpty(options2.SecLanguageName))
+                                if (POSUtils.CurrentPrinters.UseAuxLanguageForKitchen && !string.IsNullOrEmpty(option.SecLanguageName))
                                 {
-                                    itemName = options2.SecLanguageName;
+                                    itemName = option.SecLanguageName;
                                 }
                                 result = POSUtils.SplitToLines(itemName, itemLength);
 
@@ -229,7 +229,7 @@ namespace POS.Shared.Helpers
             if (item == 0)//If no item to print, it continues to the next printer
                 return;
             else
-                o.ItemList = kdsItems;
+                kitchenOrder.ItemList = kdsItems;
 
             //Checking printIndicator for comment
             if (!string.IsNullOrEmpty(currentOrder.Notes))
@@ -238,7 +238,7 @@ namespace POS.Shared.Helpers
                 sb.AppendLine($"{RawPrinterHelper.AlignLeft}{RawPrinterHelper.BigFontOff}{RawPrinterHelper.line}");
                 sb.AppendLine($"{RawPrinterHelper.AlignCenter}{RawPrinterHelper.BigFontOn}{currentOrder.Notes}{RawPrinterHelper.BigFontOff}");
                 sb.AppendLine($"{RawPrinterHelper.AlignLeft}{RawPrinterHelper.line}");
-                o.Notes = currentOrder.Notes;
+                kitchenOrder.Notes = currentOrder.Notes;
             }
             if (POSUtils.CurrentSettings.Store.SystemWideSettings.EnableKitchenCoordination && currentOrder.OrderDetailsList.Count(
                 od => od.ItemKitchenCoordination && (od.PrintTo == printer.PrinterNumber || od.PrintTo2 == printer.PrinterNumber)) > 0)
@@ -252,7 +252,7 @@ namespace POS.Shared.Helpers
                                         + RawPrinterHelper.LINE_FEED + POSUtils.GetLanguageResource("KitchenCoordinationIncludeItemsMsg")
                                         + RawPrinterHelper.BigFontOff + RawPrinterHelper.LINE_FEED + RawPrinterHelper.LINE_FEED;
 
-                    o.KitchenCoordinationMsg = RawPrinterHelper.kitchenCoordinationLine + Environment.NewLine +
+                    kitchenOrder.KitchenCoordinationMsg = RawPrinterHelper.kitchenCoordinationLine + Environment.NewLine +
                                POSUtils.GetLanguageResource("KitchenCoordinationIncludeItemsMsg") + Environment.NewLine;
 
                     List<string> orderDetailsItemList = new List<string>();
@@ -266,14 +266,14 @@ namespace POS.Shared.Helpers
                         foreach (string itemName in orderDetailsItemList)
                         {
                             kitchenCoordinateMsgComposed += ">> " + itemName + RawPrinterHelper.LINE_FEED;
-                            o.KitchenCoordinationItemList += ">> " + itemName + "\n";
+                            kitchenOrder.KitchenCoordinationItemList += ">> " + itemName + "\n";
                         }
-                        o.KitchenCoordinationItemList += RawPrinterHelper.kitchenCoordinationLine; 
+                        kitchenOrder.KitchenCoordinationItemList += RawPrinterHelper.kitchenCoordinationLine; 
                     }
                 }
                 else
                 {
-                    o.KitchenCoordinationMsg = RawPrinterHelper.kitchenCoordinationLine + "\n" + POSUtils.GetLanguageResource("KitchenCoordinationMsg") + "\n" + RawPrinterHelper.kitchenCoordinationLine;
+                    kitchenOrder.KitchenCoordinationMsg = RawPrinterHelper.kitchenCoordinationLine + "\n" + POSUtils.GetLanguageResource("KitchenCoordinationMsg") + "\n" + RawPrinterHelper.kitchenCoordinationLine;
 
                     kitchenCoordinateMsgComposed = RawPrinterHelper.AlignCenter + RawPrinterHelper.kitchenCoordinationLine + RawPrinterHelper.BigFontOn
                                             + RawPrinterHelper.LINE_FEED + POSUtils.GetLanguageResource("KitchenCoordinationMsg")
@@ -292,7 +292,7 @@ namespace POS.Shared.Helpers
                 sb.AppendLine($"{RawPrinterHelper.BigFontOff}{RawPrinterHelper.AlignCenter}*** {POSUtils.GetLanguageResource("Reprint")} {DateTime.Now} ***");
             }
 
-            var cutString = RawPrinterHelper.PartialCut(printer.Type, printer.PartailCutCommand);
+            var cutString = RawPrinterHelper.PartialCut(printer.Type, printer.PartialCutCommand);
             if (!string.IsNullOrEmpty(printer.Name) && !printer.Name.Equals("NONE"))
             {
                 for (int copiesCounter = 0; copiesCounter < copies; copiesCounter++)
@@ -300,7 +300,7 @@ namespace POS.Shared.Helpers
                     if (printer.Type != (int)PrinterTypeCode.Javapos)
                         RawPrinterHelper.SendStringToPrinter(printer.Name, RawPrinterHelper.ConvertLatinChars(sb?.ToString() + RawPrinterHelper.LineFeed(printer.BottomMargin) + cutString));
                     else
-                        PDFPrintHelper.GenerateKitchenReceipt(o, printer, isReprint);
+                        PDFPrintHelper.GenerateKitchenReceipt(kitchenOrder, printer, isReprint);
                 }
             }
 
@@ -321,15 +321,15 @@ namespace POS.Shared.Helpers
                 Items = new List<POS.Shared.Kds.KitchenOrderItem>()
             };
 
-            if (o?.ItemList != null)
+            if (kitchenOrder?.ItemList != null)
             {
                 if (!string.IsNullOrEmpty(currentOrder.Notes) && !currentOrder.Notes.Equals(kdsOrder.OrderType, StringComparison.OrdinalIgnoreCase))
                 {
                     kdsOrder.Note = currentOrder.Notes;
                 }
-                foreach (var kdsItem in o.ItemList)
+                foreach (var kdsItem in kitchenOrder.ItemList)
                 {
-                    var amItem = new POS.Shared.Kds.KitchenOrderItem
+                    var orderItem = new POS.Shared.Kds.KitchenOrderItem
                     {
                         ItemId = kdsItem.ItemId,
                         ItemName = kdsItem.KdsItemName,
@@ -340,10 +340,10 @@ namespace POS.Shared.Helpers
                     };
                     if (kdsItem.Status == 2)
                     {
-                        amItem.Status = POS.Shared.Kds.KitchenItemStatus.Voided;
+                        orderItem.Status = POS.Shared.Kds.KitchenItemStatus.Voided;
                     }
                     
-                    kdsOrder.Items.Add(amItem);
+                    kdsOrder.Items.Add(orderItem);
                 }
 
                 if (kdsOrder != null && kdsOrder.Items.Any())

@@ -290,7 +290,7 @@ public partial class PrintHelper
 
         if (log.TotalGratuities > 0)
         {
-            sb.AppendLine(GratuitySummary_orig(log));
+            sb.AppendLine(GratuitySummary(log));
         }
 
         if (log.TotalGiftCardRedemptions > 0)

@@ -559,7 +559,7 @@ namespace POS.Shared.Helpers
                 )
                 {
                     string forCurrAmountStr = "";
-                    var forCurrCalc = POSUtils.CalculateForeingCurrencyAmount(totalAmount);
+                    var forCurrCalc = POSUtils.CalculateForeignCurrencyAmount(totalAmount);
 
                     forCurrAmountStr = forCurrCalc.Item2;
 

@@ -15,7 +15,7 @@ public partial class PrintHelper
         RawPrinterHelper.SetPrinterType(POSUtils.CurrentPrinters.ReceiptPrinterName);
         RawPrinterHelper.SetDefaults(POSUtils.CurrentPrinters.ReceiptPrinterType);
 
-        var line = RawPrinterHelper.line.Length;
+        var lineLength = RawPrinterHelper.line.Length;
         var strb = new StringBuilder();
         //Create Header
         strb.AppendLine(POSUtils.CurrentSettings.Store.StoreName);
@@ -27,9 +27,9 @@ public partial class PrintHelper
         strb.AppendLine(POSUtils.GetLanguageResource("TimeCardSlip")).AppendLine();
         strb.AppendLine(RawPrinterHelper.line);
 
-        strb.AppendLine($"{POSUtils.GetLanguageResource("Employee")}:{ZenrilinPrincipal.CurrentIdentity.EmployeeFullName.ToString().PadLeft(line - POSUtils.GetLanguageResource("Employee").Length)}");
-        strb.AppendLine($"{POSUtils.GetLanguageResource("TimeIn")}:{timeCard.ClockInDate.ToString().PadLeft(line - POSUtils.GetLanguageResource("TimeIn").Length)}");
-        strb.AppendLine($"{POSUtils.GetLanguageResource("TimeOut")}:{timeCard.ClockOutDate.ToString().PadLeft(line - POSUtils.GetLanguageResource("TimeOut").Length)}");
+        strb.AppendLine($"{POSUtils.GetLanguageResource("Employee")}:{ZenrilinPrincipal.CurrentIdentity.EmployeeFullName.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("Employee").Length)}");
+        strb.AppendLine($"{POSUtils.GetLanguageResource("TimeIn")}:{timeCard.ClockInDate.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("TimeIn").Length)}");
+        strb.AppendLine($"{POSUtils.GetLanguageResource("TimeOut")}:{timeCard.ClockOutDate.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("TimeOut").Length)}");
 
         strb.AppendLine(RawPrinterHelper.line).AppendLine();
 
@@ -37,14 +37,14 @@ public partial class PrintHelper
             strb.AppendLine($"{timeCard.BreakSummary.ToString()}").AppendLine();
 
         if(ZenrilinPrincipal.CurrentIdentity.ReportTips)
-            strb.AppendLine($"{POSUtils.GetLanguageResource("TipsReported")}:{timeCard.TotalTips.ToString(RawPrinterHelper.DEC_FORMAT).PadLeft(line - POSUtils.GetLanguageResource("TipsReported").Length)}").AppendLine();
+            strb.AppendLine($"{POSUtils.GetLanguageResource("TipsReported")}:{timeCard.TotalTips.ToString(RawPrinterHelper.DEC_FORMAT).PadLeft(lineLength - POSUtils.GetLanguageResource("TipsReported").Length)}").AppendLine();
 
-        strb.AppendLine($"{POSUtils.GetLanguageResource("TotalHours")}:{timeCard.TotalTime.ToString().PadLeft(line - POSUtils.GetLanguageResource("TotalHours").Length)}").AppendLine();
+        strb.AppendLine($"{POSUtils.GetLanguageResource("TotalHours")}:{timeCard.TotalTime.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("TotalHours").Length)}").AppendLine();
 
         if (!string.IsNullOrEmpty(timeCard.BreakSummary))
         {
             var totalBreakTime = timeCard.TimeBreakList.Sum(b => b.TotalTime);
-            strb.AppendLine($"{POSUtils.GetLanguageResource("TotalHoursMinusBreakTime")}:{(timeCard.TotalTime - totalBreakTime).ToString().PadLeft(line - POSUtils.GetLanguageResource("TotalHoursMinusBreakTime").Length)}").AppendLine();
+            strb.AppendLine($"{POSUtils.GetLanguageResource("TotalHoursMinusBreakTime")}:{(timeCard.TotalTime - totalBreakTime).ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("TotalHoursMinusBreakTime").Length)}").AppendLine();
         }
 
         if (POSUtils.CurrentPrinters.ReceiptPrinterType == (int)ReceiptPrinterType.Windows)
@@ -120,12 +120,12 @@ public partial class PrintHelper
         }
     }
 
-    public static string GratuitySummary_orig(POSCashier log)
+    public static string GratuitySummary(POSCashier log)
     {
         try
         {
             StringBuilder strb = new StringBuilder();
-            int line = RawPrinterHelper.line.Length;
+            int lineLength = RawPrinterHelper.line.Length;
 
             strb.AppendLine().AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.line);
 
@@ -136,7 +136,7 @@ public partial class PrintHelper
             string msg = string.Empty;
 
             msg = POSUtils.GetLanguageResource("Cash") + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-            strb.AppendLine($"{msg}{log.TotalCashGratuity.ToString("n2").PadLeft(line - msg.Length)}");
+            strb.AppendLine($"{msg}{log.TotalCashGratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
 
             if (log.TotalChecksGratuity > 0)
             {
@@ -145,13 +145,13 @@ public partial class PrintHelper
                 msg = POSUtils.GetLanguageResource("Check") + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 if (!checkPayMethod.Description.Equals(POSBusiness.Resx.Resources.Check))
                     msg = checkPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalChecksGratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalChecksGratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCreditCardsGratuity > 0)
             {
                 msg = POSUtils.GetLanguageResource("CreditCard") + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalCreditCardsGratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalCreditCardsGratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalGiftCardGratuity > 0)
@@ -161,7 +161,7 @@ public partial class PrintHelper
                 msg = POSUtils.GetLanguageResource("GiftCard") + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 if (!giftCardPayMethod.Description.Equals(POSBusiness.Resx.Resources.GiftCard))
                     msg = giftCardPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalGiftCardGratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalGiftCardGratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalChargeAccountGratuity > 0)
@@ -171,88 +171,88 @@ public partial class PrintHelper
                 msg = POSUtils.GetLanguageResource("ChargeAccount") + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 if (!chargeActPayMethod.Description.Equals(POSBusiness.Resx.Resources.ChargeAccount))
                     msg = chargeActPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalChargeAccountGratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalChargeAccountGratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom0Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom0).FirstOrDefault();
                 msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalCustom0Gratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalCustom0Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom1Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom1).FirstOrDefault();
                 msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalCustom1Gratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalCustom1Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom2Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom2).FirstOrDefault();
                 msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalCustom2Gratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalCustom2Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom3Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom3).FirstOrDefault();
                 msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalCustom3Gratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalCustom3Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom4Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom4).FirstOrDefault();
                 msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalCustom4Gratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalCustom4Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom5Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom5).FirstOrDefault();
                 msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalCustom5Gratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalCustom5Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom6Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom6).FirstOrDefault();
                 msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalCustom6Gratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalCustom6Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom7Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom7).FirstOrDefault();
                 msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalCustom7Gratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalCustom7Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom8Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom8).FirstOrDefault();
                 msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalCustom8Gratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalCustom8Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom9Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom9).FirstOrDefault();
                 msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalCustom9Gratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalCustom9Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom10Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom10).FirstOrDefault();
                 msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                strb.AppendLine($"{msg}{log.TotalCustom10Gratuity.ToString("n2").PadLeft(line - msg.Length)}");
+                strb.AppendLine($"{msg}{log.TotalCustom10Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             msg = POSUtils.GetLanguageResource("Total") + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-            strb.AppendLine().AppendLine($"{msg}{log.TotalGratuities.ToString("n2").PadLeft(line - msg.Length)}");
+            strb.AppendLine().AppendLine($"{msg}{log.TotalGratuities.ToString("n2").PadLeft(lineLength - msg.Length)}");
 
             return strb.ToString();
         }
@@ -268,7 +268,7 @@ public partial class PrintHelper
         try
         {
             StringBuilder strb = new StringBuilder();
-            int line = RawPrinterHelper.line.Length;
+            int lineLength = RawPrinterHelper.line.Length;
 
             strb.AppendLine(RawPrinterHelper.line);
 
@@ -280,13 +280,13 @@ public partial class PrintHelper
             foreach (POSReadOnlyCurrency currency in POSUtils.CurrencyList)
             {
                 var tmpStr = $"{currency.CurrencyAmount.ToString("n2")} X {currency.Count}";
-                strb.AppendLine(tmpStr + currency.TotalAmount.ToString("n2").PadLeft(line - tmpStr.Length));
+                strb.AppendLine(tmpStr + currency.TotalAmount.ToString("n2").PadLeft(lineLength - tmpStr.Length));
             }
 
             if (additionalCash != 0)
             {
                 var msg = POSUtils.GetLanguageResource("AdditionalCash");
-                strb.AppendLine(msg + additionalCash.ToString("n2").PadLeft(line - msg.Length));
+                strb.AppendLine(msg + additionalCash.ToString("n2").PadLeft(lineLength - msg.Length));
             }
 
             strb.AppendLine(RawPrinterHelper.line);

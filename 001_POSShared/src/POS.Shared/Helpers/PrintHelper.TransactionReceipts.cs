@@ -5,7 +5,6 @@ using POSBusiness.Security;
 using POSBusiness.SystemSetup;
 using System.Linq;
 using System.Printing;
-using PaymentMethods = POSBusiness.SystemSetup.PaymentMethod;
 
 namespace POS.Shared.Helpers
 {
@@ -65,28 +64,28 @@ namespace POS.Shared.Helpers
             {
                 switch (transaction.PaymentMethod)
                 {
-                    case (int)PaymentMethods.Cash:
-                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethods.Cash).FirstOrDefault().Description;
+                    case (int)PaymentMethod.Cash:
+                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Cash).FirstOrDefault().Description;
 
                         break;
-                    case (int)PaymentMethods.Check:
-                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethods.Check).FirstOrDefault().Description;
+                    case (int)PaymentMethod.Check:
+                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Check).FirstOrDefault().Description;
                         if (!string.IsNullOrEmpty(transaction.Reference))
                         {
                             paymentMethod = paymentMethod + RawPrinterHelper.LINE_FEED + "Ref #: " + transaction.Reference;
                         }
 
                         break;
-                    case (int)PaymentMethods.Card:
-                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethods.Card).FirstOrDefault().Description;
+                    case (int)PaymentMethod.Card:
+                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Card).FirstOrDefault().Description;
                         if (!string.IsNullOrEmpty(transaction.Reference))
                         {
                             paymentMethod = paymentMethod + RawPrinterHelper.LINE_FEED + "Ref #: " + transaction.Reference;
                         }
 
                         break;
-                    case (int)PaymentMethods.EBT:
-                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethods.EBT).FirstOrDefault().Description;
+                    case (int)PaymentMethod.EBT:
+                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.EBT).FirstOrDefault().Description;
                         if (!string.IsNullOrEmpty(transaction.Reference))
                         {
                             paymentMethod = paymentMethod + RawPrinterHelper.LINE_FEED + "Ref #: " + transaction.Reference;
@@ -94,7 +93,7 @@ namespace POS.Shared.Helpers
 
                         break;
 
-                    case (int)PaymentMethods.StoreCredit:
+                    case (int)PaymentMethod.StoreCredit:
                         paymentMethod = POSUtils.GetLanguageResource("StoreCredit");
 
                         break;
@@ -187,24 +186,24 @@ namespace POS.Shared.Helpers
 
                 switch (payment.PaymentMethod)
                 {
-                    case (int)PaymentMethods.Cash:
-                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethods.Cash).FirstOrDefault().Description;
+                    case (int)PaymentMethod.Cash:
+                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Cash).FirstOrDefault().Description;
 
                         break;
-                    case (int)PaymentMethods.Check:
-                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethods.Check).FirstOrDefault().Description;
+                    case (int)PaymentMethod.Check:
+                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Check).FirstOrDefault().Description;
 
                         break;
-                    case (int)PaymentMethods.Card:
-                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethods.Card).FirstOrDefault().Description;
+                    case (int)PaymentMethod.Card:
+                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Card).FirstOrDefault().Description;
                         if (!string.IsNullOrEmpty(payment.PaymentReference))
                         {
                             paymentMethod = paymentMethod + RawPrinterHelper.LINE_FEED + "Ref #: " + payment.PaymentReference;
                         }
                         break;
 
-                    case (int)PaymentMethods.EBT:
-                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethods.EBT).FirstOrDefault().Description;
+                    case (int)PaymentMethod.EBT:
+                        paymentMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.EBT).FirstOrDefault().Description;
 
                         break;
 
@@ -217,7 +216,7 @@ namespace POS.Shared.Helpers
                         break;
                 }
 
-                if (payment.PaymentMethod == (int)PaymentMethods.Card)
+                if (payment.PaymentMethod == (int)PaymentMethod.Card)
                 {
                     cardholderChargeAgreement = RawPrinterHelper.LINE_FEED + RawPrinterHelper.LINE_FEED + RawPrinterHelper.AlignCenter +
                                                                     "I agree to pay the above " + RawPrinterHelper.LINE_FEED +

@@ -12,10 +12,10 @@ public class ZenrilinPrinter
     public string KdsStation { get; set; } = "NONE";
     public int Type { get; set; }
     public int Copies { get; set; }
-    public int TopMargen { get; set; }
+    public int TopMargin { get; set; }
     public int BottomMargin { get; set; }
     public string Alias { get; set; }
-    public string PartailCutCommand { get; set; }
+    public string PartialCutCommand { get; set; }
     public bool AutoPrint { get; set; }
     public bool PrintOptionsInRed { get; set; }
     public bool UseSecondLanguage { get; set; }
@@ -41,40 +41,40 @@ public class ZenrilinPrinter
                         Name = printer.Aux1PrinterName;
                         Type = printer.Aux1PrinterType;
                         Copies = printer.Aux1NumberOfCopies;
-                        TopMargen = printer.Aux1TopLineFeed;
+                        TopMargin = printer.Aux1TopLineFeed;
                         BottomMargin = printer.Aux1LineFeed;
                         Alias = POSUtils.CurrentSettings.Store.SystemWideSettings.Aux1Alias;
-                        PartailCutCommand = printer.Aux1PartialCutCommand;
+                        PartialCutCommand = printer.Aux1PartialCutCommand;
                         AutoPrint = printer.AutoPrintAux1;
                         break;
                     case 2:
                         Name = printer.Aux2PrinterName;
                         Type = printer.Aux2PrinterType;
                         Copies = printer.Aux2NumberOfCopies;
-                        TopMargen = printer.Aux2TopLineFeed;
+                        TopMargin = printer.Aux2TopLineFeed;
                         BottomMargin = printer.Aux2LineFeed;
                         Alias = POSUtils.CurrentSettings.Store.SystemWideSettings.Aux2Alias;
-                        PartailCutCommand = printer.Aux2PartialCutCommand;
+                        PartialCutCommand = printer.Aux2PartialCutCommand;
                         AutoPrint = printer.AutoPrintAux2;
                         break;
                     case 3:
                         Name = printer.Aux3PrinterName;
                         Type = printer.Aux3PrinterType;
                         Copies = printer.Aux3NumberOfCopies;
-                        TopMargen = printer.Aux3TopLineFeed;
+                        TopMargin = printer.Aux3TopLineFeed;
                         BottomMargin = printer.Aux3LineFeed;
                         Alias = POSUtils.CurrentSettings.Store.SystemWideSettings.Aux3Alias;
-                        PartailCutCommand = printer.Aux3PartialCutCommand;
+                        PartialCutCommand = printer.Aux3PartialCutCommand;
                         AutoPrint = printer.AutoPrintAux3;
                         break;
                     case 4:
                         Name = printer.Aux4PrinterName;
                         Type = printer.Aux4PrinterType;
                         Copies = printer.Aux4NumberOfCopies;
-                        TopMargen = printer.Aux4TopLineFeed;
+                        TopMargin = printer.Aux4TopLineFeed;
                         BottomMargin = printer.Aux4LineFeed;
                         Alias = POSUtils.CurrentSettings.Store.SystemWideSettings.Aux4Alias;
-                        PartailCutCommand = printer.Aux4PartialCutCommand;
+                        PartialCutCommand = printer.Aux4PartialCutCommand;
                         AutoPrint = printer.AutoPrintAux4;
                         break;
                     default:

@@ -65,7 +65,7 @@ public static class POSUtils
         return lines;
     }
 
-    public static Tuple<decimal, string> CalculateForeingCurrencyAmount(decimal amount)
+    public static Tuple<decimal, string> CalculateForeignCurrencyAmount(decimal amount)
     {
         var settings = CurrentSettings.Store.SystemWideSettings;
         if (!decimal.TryParse(settings.ForeignCurrencyRate, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal rate) || rate <= 0)

@@ -16,7 +16,7 @@ public static class OrderType
     public const int DirectOrder = (int)OrderTypeEnum.DirectOrder;
 }
 
-public static class CannonDetailStatus
+public static class OrderDetailStatus
 {
     public const int Normal = 1;
     public const int Void = 2;
