@@ -142,7 +142,7 @@ namespace POS.Shared.Helpers
             sf.ComplexScript = true;
 
 
-            g.DrawString("สวัสดีชาวโลก ".ToString() + "Alex 0098",
+            g.DrawString("สวัสดีชาวโลก " + "Alex 0098",
                 fontUniCode, PdfBrushes.Black,
                 new RectangleF(0, layoutResult.Bounds.Bottom + 5, page.GetClientSize().Width, page.GetClientSize().Height), sf);
 
@@ -276,21 +276,20 @@ namespace POS.Shared.Helpers
 
                 if (POSUtils.CurrentSettings.Store.SystemWideSettings.EnableFacturaElectronicaIntegration > 0)
                 {
-                    if (!string.IsNullOrWhiteSpace(CurrentOrder.CustomerEmail) && CurrentOrder.OrderStatus == 2)
+                    if (!string.IsNullOrWhiteSpace(CurrentOrder.CustomerEmail) && CurrentOrder.OrderStatus == (int)POSOrder.OrderStatusCode.Closed)
                     {
                         ucReceipt.txtCustomerEmail.Visibility = System.Windows.Visibility.Visible;
                     }
 
                     if (!string.IsNullOrWhiteSpace(CurrentOrder.SffClave) && !string.IsNullOrWhiteSpace(CurrentOrder.SffConsecutivo))
                     {
-                        string facturaElectronicaInfo = string.Empty;
                         string title = "Factura Electrónica:";
                         var tipoClave = CurrentOrder.SffClave.Substring(29, 2);
                         if (string.IsNullOrWhiteSpace(CurrentOrder.CustomerNumber) || CurrentOrder.CustomerNumber.Length < 9 || tipoClave == "04")
                         {
                             title = "Tiquete Electrónico:";
                         }
-                        facturaElectronicaInfo = $"{title}\n\rClave: {CurrentOrder.SffClave}\n\rConsecutivo: {CurrentOrder.SffConsecutivo}";
+                        string facturaElectronicaInfo = $"{title}\n\rClave: {CurrentOrder.SffClave}\n\rConsecutivo: {CurrentOrder.SffConsecutivo}";
                         ucReceipt.txtblockFEInfo.Text = facturaElectronicaInfo;
                         ucReceipt.txtblockFEInfo.Visibility = System.Windows.Visibility.Visible;
                     }
@@ -310,7 +309,7 @@ namespace POS.Shared.Helpers
                 {
                     ucReceipt.spTicketNumber.Visibility = System.Windows.Visibility.Collapsed;
                 }
-                else if (!POSUtils.CurrentPrinters.HideTicketNumber && CurrentOrder.OrderType < 99)
+                else if (!POSUtils.CurrentPrinters.HideTicketNumber && CurrentOrder.OrderType < (int)OrderTypeEnum.F1_Lost_Sale)
                 {
                     if (POSUtils.CurrentSettings.Store.SystemWideSettings.UseTicketNumberFormat || POSUtils.CurrentSettings.Store.SystemWideSettings.UseRepDominicanaNCF)
                     {
@@ -334,16 +333,16 @@ namespace POS.Shared.Helpers
                         ucReceipt.txtTicketNumber.Text = CurrentOrder.TicketNumber.ToString().PadLeft(POSUtils.CurrentSettings.Store.SystemWideSettings.TicketNumberPadding, '0') ?? "";
                     }
                 }
-                else if (CurrentOrder.OrderType >= 99)//99
+                else if (CurrentOrder.OrderType >= (int)OrderTypeEnum.F1_Lost_Sale)
                 {
-                    string orderTypeName = !string.IsNullOrEmpty((POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 110).FirstOrDefault()).CustomName) ?
-                        (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 110).FirstOrDefault()).CustomName : (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 110).FirstOrDefault()).Description;
-                    if (CurrentOrder.OrderType == 99)
+                    string orderTypeName = !string.IsNullOrEmpty((POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault()).CustomName) ?
+                        (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault()).CustomName : (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault()).Description;
+                    if (CurrentOrder.OrderType == (int)OrderTypeEnum.F1_Lost_Sale)
                     {
-                        orderTypeName = !string.IsNullOrEmpty((POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 99).FirstOrDefault()).CustomName) ?
-                        (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 99).FirstOrDefault()).CustomName : (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 99).FirstOrDefault()).Description;
+                        orderTypeName = !string.IsNullOrEmpty((POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.F1_Lost_Sale).FirstOrDefault()).CustomName) ?
+                        (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.F1_Lost_Sale).FirstOrDefault()).CustomName : (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.F1_Lost_Sale).FirstOrDefault()).Description;
                     }
-                    else if ((CurrentOrder.OrderType == 70) || (CurrentOrder.OrderType == 100))
+                    else if ((CurrentOrder.OrderType == (int)OrderTypeEnum.BarLayaway) || (CurrentOrder.OrderType == (int)OrderTypeEnum.F1_Layaway))
                     {
                         orderTypeName = POSUtils.GetLanguageResource("Layaway").ToUpper();
                         ucReceipt.txtOrderDate.Text = CurrentOrder.IssuedDate.ToString("g");
@@ -358,7 +357,7 @@ namespace POS.Shared.Helpers
                     ucReceipt.spTableName.Visibility = System.Windows.Visibility.Visible;
                 }
 
-                if (CurrentOrder.OrderStatus == 3)
+                if (CurrentOrder.OrderStatus == (int)POSOrder.OrderStatusCode.Void)
                 {
                     string voidReason = CurrentOrder.GetVoidReason(CurrentOrder.OrderNumber);
 
@@ -416,8 +415,7 @@ namespace POS.Shared.Helpers
                 if ((totalAmountDue > decimal.Zero) && !string.IsNullOrWhiteSpace(POSUtils.CurrentSettings.Store.SystemWideSettings.ForeignCurrencyName)
                     && !string.IsNullOrWhiteSpace(POSUtils.CurrentSettings.Store.SystemWideSettings.ForeignCurrencyRate))
                 {
-                    string txtForeignCurrencyAmount = "";
-                    txtForeignCurrencyAmount = POSUtils.CalculateForeignCurrencyAmount(totalAmountDue).Item2;
+                    string txtForeignCurrencyAmount = POSUtils.CalculateForeignCurrencyAmount(totalAmountDue).Item2;
                     if (!string.IsNullOrWhiteSpace(txtForeignCurrencyAmount))
                     {
                         ucReceipt.txtAmountInForeignCurrency.Text = txtForeignCurrencyAmount;
@@ -442,12 +440,12 @@ namespace POS.Shared.Helpers
                     }
                 }
 
-                if (POSUtils.CurrentSettings.Store.SystemWideSettings.PrintGratuityLine && CurrentOrder.OrderStatus != 3)
+                if (POSUtils.CurrentSettings.Store.SystemWideSettings.PrintGratuityLine && CurrentOrder.OrderStatus != (int)POSOrder.OrderStatusCode.Void)
                 {
                     ucReceipt.gratuityLine.Visibility = System.Windows.Visibility.Visible;
                 }
 
-                if (!string.IsNullOrWhiteSpace(POSUtils.CurrentSettings.Store.SystemWideSettings.SuggestedGratuities) && CurrentOrder.OrderStatus != 3)
+                if (!string.IsNullOrWhiteSpace(POSUtils.CurrentSettings.Store.SystemWideSettings.SuggestedGratuities) && CurrentOrder.OrderStatus != (int)POSOrder.OrderStatusCode.Void)
                 {
                     ucReceipt.tbSuggestedGratuity.Visibility = System.Windows.Visibility.Visible;
                     ucReceipt.tbSuggestedGratuity.Text = PrintHelper.GenerateSuggestedGratuity(true, POSUtils.CurrentSettings.Store.SystemWideSettings.SuggestedGratuities,
@@ -724,7 +722,7 @@ namespace POS.Shared.Helpers
 
                 if (POSUtils.CurrentSettings.Store.SystemWideSettings.EnableFacturaElectronicaIntegration > 0)
                 {
-                    if (!string.IsNullOrWhiteSpace(CurrentOrder.CustomerEmail) && CurrentOrder.OrderStatus == 2)
+                    if (!string.IsNullOrWhiteSpace(CurrentOrder.CustomerEmail) && CurrentOrder.OrderStatus == (int)POSOrder.OrderStatusCode.Closed)
                     {
                         ucReceipt.txtblockCustomerEmail.Visibility = System.Windows.Visibility.Visible;
                         ucReceipt.txtCustomerEmail.Visibility = System.Windows.Visibility.Visible;
@@ -759,7 +757,7 @@ namespace POS.Shared.Helpers
                 {
                     ucReceipt.spTicketNumber.Visibility = System.Windows.Visibility.Collapsed;
                 }
-                else if (!POSUtils.CurrentPrinters.HideTicketNumber && CurrentOrder.OrderType < 99)
+                else if (!POSUtils.CurrentPrinters.HideTicketNumber && CurrentOrder.OrderType < (int)OrderTypeEnum.F1_Lost_Sale)
                 {
                     if (POSUtils.CurrentSettings.Store.SystemWideSettings.UseTicketNumberFormat || POSUtils.CurrentSettings.Store.SystemWideSettings.UseRepDominicanaNCF)
                     {
@@ -783,16 +781,16 @@ namespace POS.Shared.Helpers
                         ucReceipt.txtTicketNumber.Text = CurrentOrder.TicketNumber.ToString().PadLeft(POSUtils.CurrentSettings.Store.SystemWideSettings.TicketNumberPadding, '0') ?? "";
                     }
                 }
-                else if (CurrentOrder.OrderType >= 99)//99
+                else if (CurrentOrder.OrderType >= (int)OrderTypeEnum.F1_Lost_Sale)
                 {
-                    string orderTypeName = !string.IsNullOrEmpty((POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 110).FirstOrDefault()).CustomName) ?
-                        (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 110).FirstOrDefault()).CustomName : (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 110).FirstOrDefault()).Description;
-                    if (CurrentOrder.OrderType == 99)
+                    string orderTypeName = !string.IsNullOrEmpty((POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault()).CustomName) ?
+                        (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault()).CustomName : (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault()).Description;
+                    if (CurrentOrder.OrderType == (int)OrderTypeEnum.F1_Lost_Sale)
                     {
-                        orderTypeName = !string.IsNullOrEmpty((POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 99).FirstOrDefault()).CustomName) ?
-                        (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 99).FirstOrDefault()).CustomName : (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 99).FirstOrDefault()).Description;
+                        orderTypeName = !string.IsNullOrEmpty((POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.F1_Lost_Sale).FirstOrDefault()).CustomName) ?
+                        (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.F1_Lost_Sale).FirstOrDefault()).CustomName : (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.F1_Lost_Sale).FirstOrDefault()).Description;
                     }
-                    else if ((CurrentOrder.OrderType == 70) || (CurrentOrder.OrderType == 100))
+                    else if ((CurrentOrder.OrderType == (int)OrderTypeEnum.BarLayaway) || (CurrentOrder.OrderType == (int)OrderTypeEnum.F1_Layaway))
                     {
                         orderTypeName = POSUtils.GetLanguageResource("Layaway").ToUpper();
                         ucReceipt.txtOrderDate.Text = CurrentOrder.IssuedDate.ToString("g");
@@ -807,7 +805,7 @@ namespace POS.Shared.Helpers
                     ucReceipt.spTableName.Visibility = System.Windows.Visibility.Visible;
                 }
 
-                if (CurrentOrder.OrderStatus == 3)
+                if (CurrentOrder.OrderStatus == (int)POSOrder.OrderStatusCode.Void)
                 {
                     string voidReason = CurrentOrder.GetVoidReason(CurrentOrder.OrderNumber);
 
@@ -865,8 +863,7 @@ namespace POS.Shared.Helpers
                 if ((totalAmountDue > decimal.Zero) && !string.IsNullOrWhiteSpace(POSUtils.CurrentSettings.Store.SystemWideSettings.ForeignCurrencyName)
                     && !string.IsNullOrWhiteSpace(POSUtils.CurrentSettings.Store.SystemWideSettings.ForeignCurrencyRate))
                 {
-                    string txtForeignCurrencyAmount = "";
-                    txtForeignCurrencyAmount = POSUtils.CalculateForeignCurrencyAmount(totalAmountDue).Item2;
+                    string txtForeignCurrencyAmount = POSUtils.CalculateForeignCurrencyAmount(totalAmountDue).Item2;
                     if (!string.IsNullOrWhiteSpace(txtForeignCurrencyAmount))
                     {
                         ucReceipt.txtAmountInForeignCurrency.Text = txtForeignCurrencyAmount;
@@ -891,12 +888,12 @@ namespace POS.Shared.Helpers
                     }
                 }
 
-                if (POSUtils.CurrentSettings.Store.SystemWideSettings.PrintGratuityLine && CurrentOrder.OrderStatus != 3)
+                if (POSUtils.CurrentSettings.Store.SystemWideSettings.PrintGratuityLine && CurrentOrder.OrderStatus != (int)POSOrder.OrderStatusCode.Void)
                 {
                     ucReceipt.gratuityLine.Visibility = System.Windows.Visibility.Visible;
                 }
 
-                if (!string.IsNullOrWhiteSpace(POSUtils.CurrentSettings.Store.SystemWideSettings.SuggestedGratuities) && CurrentOrder.OrderStatus != 3)
+                if (!string.IsNullOrWhiteSpace(POSUtils.CurrentSettings.Store.SystemWideSettings.SuggestedGratuities) && CurrentOrder.OrderStatus != (int)POSOrder.OrderStatusCode.Void)
                 {
                     ucReceipt.tbSuggestedGratuity.Visibility = System.Windows.Visibility.Visible;
                     ucReceipt.tbSuggestedGratuity.Text = PrintHelper.GenerateSuggestedGratuity(true, POSUtils.CurrentSettings.Store.SystemWideSettings.SuggestedGratuities,

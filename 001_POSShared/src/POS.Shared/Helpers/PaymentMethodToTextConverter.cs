@@ -20,7 +20,7 @@ namespace POS.Shared.Helpers
             {
                 if ((int)value >= 0)
                 {
-                    if (((int)value) == 99)
+                    if ((int)value == (int)PaymentMethod.StoreCredit)
                     {
                         returnValue = POSUtils.GetLanguageResource("StoreCredit");
                     }

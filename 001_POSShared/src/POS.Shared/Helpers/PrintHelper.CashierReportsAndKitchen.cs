@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using POSBusiness.Security;
+using POSBusiness.SystemSetup;
 using static POSBusiness.Helpers.POSUtils;
 
 namespace POS.Shared.Helpers
@@ -89,14 +90,14 @@ namespace POS.Shared.Helpers
             string netFromRegister = POSUtils.GetLanguageResource("NetFromRegister") + ":";
             strbuilder.AppendLine().AppendLine($"{netFromRegister}{log.TotalMoneyExpected.ToString("n2").PadLeft(lineLength - netFromRegister.Length)}");
 
-            string cash = POSUtils.GetPaymentMethodName(1, true) + ":";
+            string cash = POSUtils.GetPaymentMethodName((int)PaymentMethod.Cash, true) + ":";
             decimal pCash = log.TotalCash;
             strbuilder.AppendLine().AppendLine($"{cash}{pCash.ToString("n2").PadLeft(lineLength - cash.Length)}");
 
             //22 - Consider AR - Checks when total of checks
             if (log.TotalChecks > 0 || log.TotalARChecks > 0)
             {
-                string checks = POSUtils.GetPaymentMethodName(2, true) + ":";
+                string checks = POSUtils.GetPaymentMethodName((int)PaymentMethod.Check, true) + ":";
                 decimal pCheck = log.TotalChecks + log.TotalARChecks;
                 strbuilder.AppendLine($"{checks}{pCheck.ToString("n2").PadLeft(lineLength - checks.Length)}");
             }
@@ -109,91 +110,91 @@ namespace POS.Shared.Helpers
             string strLabel = string.Empty;
             if (log.TotalChargeAccount > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(7, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.ChargeAccount, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalChargeAccount.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalEBT > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(6, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.EBT, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalEBT.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom0 > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(8, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.Custom0, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom0.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom1 > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(9, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.Custom1, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom1.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom2 > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(10, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.Custom2, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom2.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom3 > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(11, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.Custom3, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom3.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom4 > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(12, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.Custom4, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom4.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom5 > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(13, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.Custom5, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom5.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom6 > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(14, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.Custom6, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom6.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom7 > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(15, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.Custom7, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom7.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom8 > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(16, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.Custom8, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom8.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom9 > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(17, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.Custom9, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom9.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
 
             if (log.TotalCustom10 > 0)
             {
-                strLabel = POSUtils.GetPaymentMethodName(18, true) + ":";
+                strLabel = POSUtils.GetPaymentMethodName((int)PaymentMethod.Custom10, true) + ":";
 
                 strbuilder.AppendLine($"{strLabel}{log.TotalCustom10.ToString("n2").PadLeft(lineLength - strLabel.Length)}");
             }
@@ -276,12 +277,12 @@ namespace POS.Shared.Helpers
 
             string sMargin = RawPrinterHelper.LeftMargin(POSUtils.CurrentPrinters.ReceiptLeftMargin);
 
-            if (POSUtils.CurrentPrinters.ReceiptPrinterType == 6)
+            if (POSUtils.CurrentPrinters.ReceiptPrinterType == (int)PrinterType.ESCPOS_Receipt)
             {
                 strbuilder = CleanESCPOSCommands(strbuilder, sMargin);
             }
 
-            if (POSUtils.CurrentPrinters.ReceiptPrinterType == 6)
+            if (POSUtils.CurrentPrinters.ReceiptPrinterType == (int)PrinterType.ESCPOS_Receipt)
             {
                 RawPrinterHelper.PrintDocument(strbuilder.ToString(), POSUtils.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - CashierOutReport");
             }
@@ -332,12 +333,12 @@ namespace POS.Shared.Helpers
 
             string sMargin = RawPrinterHelper.LeftMargin(POSUtils.CurrentPrinters.ReceiptLeftMargin);
 
-            if (POSUtils.CurrentPrinters.ReceiptPrinterType == 6)
+            if (POSUtils.CurrentPrinters.ReceiptPrinterType == (int)PrinterType.ESCPOS_Receipt)
             {
                 strbuilder = CleanESCPOSCommands(strbuilder, sMargin);
             }
 
-            if (POSUtils.CurrentPrinters.ReceiptPrinterType == 6)
+            if (POSUtils.CurrentPrinters.ReceiptPrinterType == (int)PrinterType.ESCPOS_Receipt)
             {
                 RawPrinterHelper.PrintDocument(strbuilder.ToString(), POSUtils.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - CashierInReport");
             }
@@ -358,7 +359,7 @@ namespace POS.Shared.Helpers
             }
 
             var groupedRegularItems = currentOrder.OrderDetailsList
-                .Where(od => od.Status == 1)
+                .Where(od => od.Status == (int)Constant.OrderStatus.Normal)
                 .ToList();
 
             foreach (var group in groupedRegularItems.GroupBy(od => od.ItemName))
@@ -512,7 +513,7 @@ namespace POS.Shared.Helpers
                     }
                     else
                     {
-                        if (currentOrder.OrderDetailsList.Any(p => p.LongDistanceType == 3))
+                        if (currentOrder.OrderDetailsList.Any(p => p.LongDistanceType == (int)Constant.LongDistanceTypes.Pickup))
                         {
                             strbuilder.AppendLine($"Long Distance: Pickup");
                             strbuilder.AppendLine();
@@ -578,20 +579,20 @@ namespace POS.Shared.Helpers
                         var pickedLongDistance = groupedItems.Count(o => o.ParentItemID == null && o.LongDistanceType == (int)Constant.LongDistanceTypes.Pickup && o.Status == (int)Constant.OrderStatus.Normal) > 0;
                         if (pickedLongDistance && orderDetail.LongDistanceType == (int)Constant.LongDistanceTypes.Pickup)
                         {
-                            strbuilder.AppendLine((char)27 + "!" + (char)8 + "COUNTER ITEM" + (char)27 + "!" + (char)0);
+                            strbuilder.AppendLine(AsciiControlChars.Escape + "!" + (char)8 + "COUNTER ITEM" + AsciiControlChars.Escape + "!" + (char)0);
                             RawPrinterHelper.CutFlag += "1";
                         }
 
                         if (orderDetail.PickUp)
                         {
-                            strbuilder.AppendLine((char)27 + "!" + (char)8 + "PKUP TIME: " + orderDetail.PickupTime + (char)27 + "!" + (char)0);
+                            strbuilder.AppendLine(AsciiControlChars.Escape + "!" + (char)8 + "PKUP TIME: " + orderDetail.PickupTime + AsciiControlChars.Escape + "!" + (char)0);
                             RawPrinterHelper.CutFlag += "1";
 
                         }
 
                         if (orderDetail.IsCarryOut)
                         {
-                            strbuilder.AppendLine((char)27 + "!" + (char)8 + "CARRY OUT" + (char)27 + "!" + (char)0);
+                            strbuilder.AppendLine(AsciiControlChars.Escape + "!" + (char)8 + "CARRY OUT" + AsciiControlChars.Escape + "!" + (char)0);
                             RawPrinterHelper.CutFlag += "1";
 
                         }
@@ -774,7 +775,7 @@ namespace POS.Shared.Helpers
                 {
                     return;
                 }
-                var response = await KdsHelper.kds_httpClient.PostAsJsonAsync("/api/orders", order);
+                await KdsHelper.kds_httpClient.PostAsJsonAsync("/api/orders", order);
             }
             catch
             {

@@ -37,7 +37,6 @@ namespace POS.Shared.Helpers
 
             if (!string.IsNullOrEmpty(currentOrder.TableName))
             {
-                string table = string.Empty;
                 string guestString = POSUtils.CurrentSettings.Store.SystemWideSettings.UseGuestCountForDineInOrders &&
                                     currentOrder.TotalGuests > 0 &&
                                     POSUtils.CurrentSettings.Store.SystemWideSettings.PrintTotalGuestCountOnKitchen
@@ -45,7 +44,7 @@ namespace POS.Shared.Helpers
                     : string.Empty;
 
 
-                table = POSUtils.GetLanguageResource("Table") + ": " +
+                string table = POSUtils.GetLanguageResource("Table") + ": " +
                         currentOrder.TableName;
                 kitchenOrder.Table = table + (string.IsNullOrEmpty(guestString) ? string.Empty : ", ") + guestString;
             }
@@ -59,7 +58,7 @@ namespace POS.Shared.Helpers
                 if (!string.IsNullOrEmpty(currentOrder.CustomerNumber))
                     customerNumber = (string.IsNullOrEmpty(POSUtils.CurrentSettings.Store.SystemWideSettings.CustomerIdLabel) ? "" : POSUtils.CurrentSettings.Store.SystemWideSettings.CustomerIdLabel + ": ") + currentOrder.CustomerNumber + Environment.NewLine;
 
-                if (POSUtils.CurrentSettings.Store.SystemWideSettings.ReceiptCustomerInfoSize == 1)
+                if (POSUtils.CurrentSettings.Store.SystemWideSettings.ReceiptCustomerInfoSize == (int)DocumentPrintSizeEnum.Large)
                 {
                     customerInfo = currentOrder.CustomerName + " - " + currentOrder.CustomerPhoneNumber + Environment.NewLine + customerNumber + (string.IsNullOrEmpty(currentOrder.CustomerAddress) ? string.Empty : currentOrder.CustomerAddress + Environment.NewLine);
                 }
@@ -123,11 +122,9 @@ namespace POS.Shared.Helpers
             report.AppendLine($"*** {newTable} ***").AppendLine();
             report.AppendLine(RawPrinterHelper.BigFontOff + RawPrinterHelper.AlignLeft + RawPrinterHelper.line);
 
-            var cleanLeftMargin = string.Empty;
             var leftMargin = RawPrinterHelper.LeftMargin(POSUtils.CurrentPrinters.ReceiptLeftMargin);
-            cleanLeftMargin = leftMargin;
             RawPrinterHelper.SendStringToPrinter(POSUtils.CurrentPrinters.ReceiptPrinterName,
-                RawPrinterHelper.ConvertLatinChars(cleanLeftMargin +
+                RawPrinterHelper.ConvertLatinChars(leftMargin +
                                                    RawPrinterHelper.AlignCenter + report +
                                                    RawPrinterHelper.LineFeed(
                                                        POSUtils.CurrentPrinters.ReceiptPrinterLineFeed) +

@@ -59,7 +59,7 @@ namespace POS.Shared.Helpers
             var employee = string.Concat(POSUtils.GetLanguageResource("Employee"), ": ", currentOrder.EmployeeName);
             sb.AppendLine(employee);
             kitchenOrder.EmployeeName = employee;
-            if (!POSUtils.CurrentPrinters.HideOrderNumber && currentOrder.OrderType < 110)
+            if (!POSUtils.CurrentPrinters.HideOrderNumber && currentOrder.OrderType < OrderType.DirectOrder)
             {
                 var orderNumber = $"{POSUtils.GetLanguageResource("OrderNumberHashtag")}: {currentOrder.OrderNumber}";
                 sb.AppendLine(orderNumber);
@@ -71,7 +71,7 @@ namespace POS.Shared.Helpers
             string customerLabel = string.Empty;
             if (!string.IsNullOrEmpty(currentOrder.CustomerId))
             {
-                if (POSUtils.CurrentSettings.Store.SystemWideSettings.ReceiptCustomerInfoSize == 1)
+                if (POSUtils.CurrentSettings.Store.SystemWideSettings.ReceiptCustomerInfoSize == (int)DocumentPrintSizeEnum.Large)
                     customerInfo = RawPrinterHelper.BigFontOn + currentOrder.CustomerName + " - " + currentOrder.CustomerPhoneNumber
                                           + RawPrinterHelper.LINE_FEED + currentOrder.CustomerNumber
                                           + (string.IsNullOrEmpty(currentOrder.CustomerAddress) ? string.Empty : currentOrder.CustomerAddress + RawPrinterHelper.LINE_FEED)
@@ -89,10 +89,10 @@ namespace POS.Shared.Helpers
             else if (string.IsNullOrEmpty(currentOrder.CustomerId) && !string.IsNullOrEmpty(currentOrder.CustomerName))
             {
                 string customerString = POSUtils.GetLanguageResource("Customer") + ": ";
-                if (currentOrder.OrderType == 6)
+                if (currentOrder.OrderType == (int)OrderTypeEnum.BarTab)
                     customerString = string.Empty;
 
-                if (POSUtils.CurrentSettings.Store.SystemWideSettings.ReceiptCustomerInfoSize == 1)
+                if (POSUtils.CurrentSettings.Store.SystemWideSettings.ReceiptCustomerInfoSize == (int)DocumentPrintSizeEnum.Large)
                     customerInfo = RawPrinterHelper.BigFontOn + customerString + currentOrder.CustomerName + RawPrinterHelper.BigFontOff + RawPrinterHelper.LINE_FEED + RawPrinterHelper.line;
                 else
                     customerInfo = RawPrinterHelper.BigFontOff + customerString + currentOrder.CustomerName + RawPrinterHelper.BigFontOff + RawPrinterHelper.LINE_FEED + RawPrinterHelper.line;
@@ -115,7 +115,7 @@ namespace POS.Shared.Helpers
             foreach (POSOrderDetail orderDetail in currentOrder.OrderDetailsList)
             {
                 KitchenItemDTO kdsItem = new KitchenItemDTO();
-                bool isNewOrDeletedPrintableItem = orderDetail.Status == 1
+                bool isNewOrDeletedPrintableItem = orderDetail.Status == OrderDetailStatus.Normal
                                        && ((orderDetail.PrintTo == printer.PrinterNumber && (!orderDetail.IsPrinted || isReprint))
                                            || (orderDetail.PrintTo2 == printer.PrinterNumber && (!orderDetail.IsPrinted2 || isReprint)));
                 if (currentOrder.VoidedItems.Contains(orderDetail.OrderDetailId) &&
@@ -162,11 +162,11 @@ namespace POS.Shared.Helpers
                     }
 
                     string alreadyVoidedString = string.Empty;
-                    if (orderDetail.Status == 2)
+                    if (orderDetail.Status == OrderDetailStatus.Void)
                     {
                         alreadyVoidedString = $"{RawPrinterHelper.AlignCenter}{RawPrinterHelper.BigFontOn}{RawPrinterHelper.ItemsFontSize}{RawPrinterHelper.HighlightOn}{POSUtils.GetLanguageResource("WaterMarkVoided")}{RawPrinterHelper.HighlightOff}{RawPrinterHelper.BigFontOff}";
                         sb.AppendLine(alreadyVoidedString);
-                        kdsItem.Status = 2;
+                        kdsItem.Status = OrderDetailStatus.Void;
                     }
                     sb.AppendLine($"{RawPrinterHelper.AlignLeft}{RawPrinterHelper.ItemsFontSize}{itemToPrint}");
                     kdsItem.ItemId = orderDetail.OrderDetailId;
@@ -174,8 +174,8 @@ namespace POS.Shared.Helpers
                     kdsItem.Item = itemToPrint;
                     if (!String.IsNullOrEmpty(secondLineItemName))
                     {
-                        sb.AppendLine($"{"".ToString().PadRight(firstColumnLength, ' ')}{RawPrinterHelper.AlignLeft}{RawPrinterHelper.ItemsFontSize}{secondLineItemName}");
-                        kdsItem.Item += Environment.NewLine + "".ToString().PadRight(firstColumnLength, ' ') + secondLineItemName;
+                        sb.AppendLine($"{"".PadRight(firstColumnLength, ' ')}{RawPrinterHelper.AlignLeft}{RawPrinterHelper.ItemsFontSize}{secondLineItemName}");
+                        kdsItem.Item += Environment.NewLine + "".PadRight(firstColumnLength, ' ') + secondLineItemName;
                     }
 
                     if (orderDetail.OptionList.Any())//Si tiene opciones
@@ -183,7 +183,7 @@ namespace POS.Shared.Helpers
                         List<string> options = new List<string>();
                         foreach (POSOrderDetail option in orderDetail.OptionList)//Recorrer las opciones
                         {
-                            if (option.Status == 1 && option.Level >= 0)
+                            if (option.Status == OrderDetailStatus.Normal && option.Level >= 0)
                             {
                                 //Printing option                            
                                 string optionIndent = "".PadLeft(firstColumnLength + 2, ' ');
@@ -338,7 +338,7 @@ namespace POS.Shared.Helpers
                         Station = printer.KdsStation,
                         IsDone = false
                     };
-                    if (kdsItem.Status == 2)
+                    if (kdsItem.Status == OrderDetailStatus.Void)
                     {
                         orderItem.Status = POS.Shared.Kds.KitchenItemStatus.Voided;
                     }

@@ -18,7 +18,7 @@ namespace POS.Shared.Helpers
             {
                 if (!isJournal)
                 {
-                    if (POSUtils.CurrentPrinters.ReceiptPrinterType == 5) // PDF_PRINTING_PORT
+                    if (POSUtils.CurrentPrinters.ReceiptPrinterType == (int)PrinterType.PdfReceipt)
                     {
                         await PDFPrintHelper.GenerateReceipt(currentOrder, true, isReprint);
                         return;
@@ -31,7 +31,7 @@ namespace POS.Shared.Helpers
                 }
                 else
                 {
-                    if (POSUtils.CurrentPrinters.JournalPrinterType == 5) // PDF_PRINTING_PORT
+                    if (POSUtils.CurrentPrinters.JournalPrinterType == (int)PrinterType.PdfReceipt)
                     {
                         await PDFPrintHelper.GenerateReceipt(currentOrder, true, isReprint, isJournalPrint: isJournal);
                         return;
@@ -123,7 +123,7 @@ namespace POS.Shared.Helpers
 
                 // Print order number and date
                 string date = currentOrder.OrderDate.ToString("g");
-                if (!POSUtils.CurrentPrinters.HideTicketNumber && currentOrder.OrderType < 99)
+                if (!POSUtils.CurrentPrinters.HideTicketNumber && currentOrder.OrderType < (int)OrderTypeEnum.F1_Lost_Sale)
                 {
                     if (POSUtils.CurrentSettings.Store.SystemWideSettings.UseTicketNumberFormat || POSUtils.CurrentSettings.Store.SystemWideSettings.UseRepDominicanaNCF)
                     {
@@ -143,12 +143,12 @@ namespace POS.Shared.Helpers
                         receipt.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.BigFontOn + (POSUtils.GetLanguageResource("TicketNumberHashtag") + ": " + (currentOrder.TicketNumber.ToString().PadLeft(POSUtils.CurrentSettings.Store.SystemWideSettings.TicketNumberPadding, '0'))) + RawPrinterHelper.BigFontOff);
                     }
                 }
-                else if (currentOrder.OrderType >= 99)
+                else if (currentOrder.OrderType >= (int)OrderTypeEnum.F1_Lost_Sale)
                 {
-                    string description = !string.IsNullOrEmpty(POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 110).FirstOrDefault().CustomName) ? POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 110).FirstOrDefault().CustomName : POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 110).FirstOrDefault().Description;
+                    string description = !string.IsNullOrEmpty(POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault().CustomName) ? POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault().CustomName : POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault().Description;
                     if (currentOrder.OrderType == (int)OrderTypeEnum.F1_Lost_Sale)
                     {
-                        description = !string.IsNullOrEmpty(POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 99).FirstOrDefault().CustomName) ? POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 99).FirstOrDefault().CustomName : POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == 99).FirstOrDefault().Description;
+                        description = !string.IsNullOrEmpty(POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.F1_Lost_Sale).FirstOrDefault().CustomName) ? POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.F1_Lost_Sale).FirstOrDefault().CustomName : POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.F1_Lost_Sale).FirstOrDefault().Description;
                     }
                     else if (currentOrder.OrderType == (int)OrderTypeEnum.F1_Layaway
                         || currentOrder.OrderType == (int)OrderTypeEnum.BarLayaway)
@@ -168,7 +168,7 @@ namespace POS.Shared.Helpers
                 receipt.AppendLine(POSUtils.GetLanguageResource("Station") + ": " + currentOrder.StationId + tableNameLabel);
                 receipt.AppendLine(POSUtils.GetLanguageResource("Employee") + ": " + currentOrder.EmployeeName);
 
-                if (!POSUtils.CurrentPrinters.HideOrderNumber && currentOrder.OrderType < 99)
+                if (!POSUtils.CurrentPrinters.HideOrderNumber && currentOrder.OrderType < (int)OrderTypeEnum.F1_Lost_Sale)
                 {
                     receipt.AppendLine(POSUtils.GetLanguageResource("OrderNumberHashtag") + ": " + currentOrder.OrderNumber.ToString());
                 }
@@ -243,11 +243,11 @@ namespace POS.Shared.Helpers
                                 receipt.AppendLine($"{RawPrinterHelper.AlignLeft}{firstLine}{itemPrice.ToString(RawPrinterHelper.DEC_FORMAT).PadLeft(width - firstLine.Length)}");
 
                                 if (!string.IsNullOrEmpty(theRest))
-                                    receipt.AppendLine($"{"".ToString().PadRight(left, ' ')}{RawPrinterHelper.AlignLeft}{theRest}");
+                                    receipt.AppendLine($"{"".PadRight(left, ' ')}{RawPrinterHelper.AlignLeft}{theRest}");
 
                                 if (orderDetailGroup.IsByWeight)
                                 {
-                                    receipt.AppendLine($"{"".ToString().PadRight(left + 3, ' ')}{RawPrinterHelper.AlignLeft}{orderDetailGroup.WeightDetails ?? ""}");
+                                    receipt.AppendLine($"{"".PadRight(left + 3, ' ')}{RawPrinterHelper.AlignLeft}{orderDetailGroup.WeightDetails ?? ""}");
                                 }
 
                                 if (orderDetailGroup.HasOptions)
@@ -294,7 +294,7 @@ namespace POS.Shared.Helpers
 
                                 if (!string.IsNullOrEmpty(orderDetailGroup.DiscountName))
                                 {
-                                    receipt.AppendLine($"{RawPrinterHelper.HighlightOn}{"".ToString().PadRight(left, ' ')}{orderDetailGroup.DiscountName}{RawPrinterHelper.HighlightOff}");
+                                    receipt.AppendLine($"{RawPrinterHelper.HighlightOn}{"".PadRight(left, ' ')}{orderDetailGroup.DiscountName}{RawPrinterHelper.HighlightOff}");
                                 }
 
                                 if (POSUtils.CurrentSettings.Store.SystemWideSettings.PrintTaxPerItemOnReceipts)
@@ -304,24 +304,24 @@ namespace POS.Shared.Helpers
                                     if (orderDetailGroup.Tax1Amount > 0)
                                     {
                                         taxTypePrinted = POSUtils.GetTaxName(1) + " " + orderDetailGroup.Tax1Rate.ToString("G29") + "% .... " + (orderDetailGroup.Tax1Amount + orderDetailGroup.OptionList.Sum(t => t.Tax1Amount)).ToString(RawPrinterHelper.DEC_FORMAT);
-                                        receipt.AppendLine("".ToString().PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
+                                        receipt.AppendLine("".PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
                                     }
                                     if (orderDetailGroup.Tax2Amount > 0)
                                     {
                                         taxTypePrinted = POSUtils.GetTaxName(2) + " " + orderDetailGroup.Tax2Rate.ToString("G29") + "% .... " + (orderDetailGroup.Tax2Amount + orderDetailGroup.OptionList.Sum(t => t.Tax2Amount)).ToString(RawPrinterHelper.DEC_FORMAT);
-                                        receipt.AppendLine("".ToString().PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
+                                        receipt.AppendLine("".PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
                                     }
 
                                     if (orderDetailGroup.Tax3Amount > 0)
                                     {
                                         taxTypePrinted = POSUtils.GetTaxName(3) + " " + orderDetailGroup.Tax3Rate.ToString("G29") + "% .... " + (orderDetailGroup.Tax3Amount + orderDetailGroup.OptionList.Sum(t => t.Tax3Amount)).ToString(RawPrinterHelper.DEC_FORMAT);
-                                        receipt.AppendLine("".ToString().PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
+                                        receipt.AppendLine("".PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
                                     }
 
                                     if (orderDetailGroup.Tax4Amount > 0)
                                     {
                                         taxTypePrinted = POSUtils.GetTaxName(4) + " " + orderDetailGroup.Tax4Rate.ToString("G29") + "% .... " + (orderDetailGroup.Tax4Amount + orderDetailGroup.OptionList.Sum(t => t.Tax4Amount)).ToString(RawPrinterHelper.DEC_FORMAT);
-                                        receipt.AppendLine("".ToString().PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
+                                        receipt.AppendLine("".PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
                                     }
                                 }
                             }
@@ -367,11 +367,11 @@ namespace POS.Shared.Helpers
                                 receipt.AppendLine($"{RawPrinterHelper.AlignLeft}{firstLine}{itemPrice.ToString(RawPrinterHelper.DEC_FORMAT).PadLeft(width - firstLine.Length)}");
 
                                 if (!string.IsNullOrEmpty(theRest))
-                                    receipt.AppendLine($"{"".ToString().PadRight(left, ' ')}{RawPrinterHelper.AlignLeft}{theRest}");
+                                    receipt.AppendLine($"{"".PadRight(left, ' ')}{RawPrinterHelper.AlignLeft}{theRest}");
 
                                 if (orderDetail.IsByWeight)
                                 {
-                                    receipt.AppendLine($"{"".ToString().PadRight(left + 3, ' ')}{RawPrinterHelper.AlignLeft}{orderDetail.WeightDetails ?? ""}");
+                                    receipt.AppendLine($"{"".PadRight(left + 3, ' ')}{RawPrinterHelper.AlignLeft}{orderDetail.WeightDetails ?? ""}");
                                 }
 
                                 if (orderDetail.OptionList.Any())
@@ -418,7 +418,7 @@ namespace POS.Shared.Helpers
 
                                 if (!string.IsNullOrEmpty(orderDetail.DiscountName))
                                 {
-                                    receipt.AppendLine($"{RawPrinterHelper.HighlightOn}{"".ToString().PadRight(left, ' ')}{orderDetail.DiscountName}{RawPrinterHelper.HighlightOff}");
+                                    receipt.AppendLine($"{RawPrinterHelper.HighlightOn}{"".PadRight(left, ' ')}{orderDetail.DiscountName}{RawPrinterHelper.HighlightOff}");
                                 }
 
                                 if (POSUtils.CurrentSettings.Store.SystemWideSettings.PrintTaxPerItemOnReceipts)
@@ -430,7 +430,7 @@ namespace POS.Shared.Helpers
                                         string taxName = POSUtils.GetTaxName(1);
                                         taxTypePrinted = (taxName.Contains($"{orderDetail.Tax1Rate.ToString("G29")}%")) ? POSUtils.GetTaxName(1) + " .... " : POSUtils.GetTaxName(1) + " " + orderDetail.Tax1Rate.ToString("G29") + "% .... ";
                                         taxTypePrinted += (orderDetail.Tax1Amount + orderDetail.OptionList.Sum(t => t.Tax1Amount)).ToString(RawPrinterHelper.DEC_FORMAT);
-                                        receipt.AppendLine("".ToString().PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
+                                        receipt.AppendLine("".PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
                                     }
 
                                     if (orderDetail.Tax2Amount > 0)
@@ -438,7 +438,7 @@ namespace POS.Shared.Helpers
                                         string taxName = POSUtils.GetTaxName(2);
                                         taxTypePrinted = (taxName.Contains($"{orderDetail.Tax2Rate.ToString("G29")}%")) ? POSUtils.GetTaxName(2) + " .... " : POSUtils.GetTaxName(2) + " " + orderDetail.Tax2Rate.ToString("G29") + "% .... ";
                                         taxTypePrinted += (orderDetail.Tax2Amount + orderDetail.OptionList.Sum(t => t.Tax2Amount)).ToString(RawPrinterHelper.DEC_FORMAT);
-                                        receipt.AppendLine("".ToString().PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
+                                        receipt.AppendLine("".PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
                                     }
 
                                     if (orderDetail.Tax3Amount > 0)
@@ -446,7 +446,7 @@ namespace POS.Shared.Helpers
                                         string taxName = POSUtils.GetTaxName(3);
                                         taxTypePrinted = (taxName.Contains($"{orderDetail.Tax3Rate.ToString("G29")}%")) ? POSUtils.GetTaxName(3) + " .... " : POSUtils.GetTaxName(3) + " " + orderDetail.Tax3Rate.ToString("G29") + "% .... ";
                                         taxTypePrinted += (orderDetail.Tax3Amount + orderDetail.OptionList.Sum(t => t.Tax3Amount)).ToString(RawPrinterHelper.DEC_FORMAT);
-                                        receipt.AppendLine("".ToString().PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
+                                        receipt.AppendLine("".PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
                                     }
 
                                     if (orderDetail.Tax4Amount > 0)
@@ -454,7 +454,7 @@ namespace POS.Shared.Helpers
                                         string taxName = POSUtils.GetTaxName(4);
                                         taxTypePrinted = (taxName.Contains($"{orderDetail.Tax4Rate.ToString("G29")}%")) ? POSUtils.GetTaxName(4) + " .... " : POSUtils.GetTaxName(4) + " " + orderDetail.Tax4Rate.ToString("G29") + "% .... ";
                                         taxTypePrinted += (orderDetail.Tax4Amount + orderDetail.OptionList.Sum(t => t.Tax4Amount)).ToString(RawPrinterHelper.DEC_FORMAT);
-                                        receipt.AppendLine("".ToString().PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
+                                        receipt.AppendLine("".PadRight(left + 3, ' ') + RawPrinterHelper.AlignLeft + taxTypePrinted);
                                     }
                                 }
                             }
@@ -543,8 +543,7 @@ namespace POS.Shared.Helpers
                     receipt.AppendLine($"{taxDesc}:{(currentOrder.Tax4Amount).ToString(RawPrinterHelper.DEC_FORMAT).PadLeft(width - taxDesc.Length - 1)}");
                 }
 
-                decimal roundAmount = 0;
-                roundAmount = currentOrder.PaymentList.Sum(p => p.RoundAmount);
+                decimal roundAmount = currentOrder.PaymentList.Sum(p => p.RoundAmount);
                 if (roundAmount != 0)
                 {
                     receipt.AppendLine($"{POSUtils.GetLanguageResource("Rounding")}:{roundAmount.ToString(RawPrinterHelper.DEC_FORMAT).PadLeft(width - POSUtils.GetLanguageResource("Rounding").Length - 1)}");
@@ -558,10 +557,7 @@ namespace POS.Shared.Helpers
                     && !string.IsNullOrWhiteSpace(POSUtils.CurrentSettings.Store.SystemWideSettings.ForeignCurrencyRate)
                 )
                 {
-                    string forCurrAmountStr = "";
-                    var forCurrCalc = POSUtils.CalculateForeignCurrencyAmount(totalAmount);
-
-                    forCurrAmountStr = forCurrCalc.Item2;
+                    string forCurrAmountStr = POSUtils.CalculateForeignCurrencyAmount(totalAmount).Item2;
 
                     if (!string.IsNullOrWhiteSpace(forCurrAmountStr))
                     {

@@ -27,14 +27,14 @@ public partial class PrintHelper
         strb.AppendLine(POSUtils.GetLanguageResource("TimeCardSlip")).AppendLine();
         strb.AppendLine(RawPrinterHelper.line);
 
-        strb.AppendLine($"{POSUtils.GetLanguageResource("Employee")}:{ZenrilinPrincipal.CurrentIdentity.EmployeeFullName.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("Employee").Length)}");
+        strb.AppendLine($"{POSUtils.GetLanguageResource("Employee")}:{ZenrilinPrincipal.CurrentIdentity.EmployeeFullName.PadLeft(lineLength - POSUtils.GetLanguageResource("Employee").Length)}");
         strb.AppendLine($"{POSUtils.GetLanguageResource("TimeIn")}:{timeCard.ClockInDate.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("TimeIn").Length)}");
         strb.AppendLine($"{POSUtils.GetLanguageResource("TimeOut")}:{timeCard.ClockOutDate.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("TimeOut").Length)}");
 
         strb.AppendLine(RawPrinterHelper.line).AppendLine();
 
         if (!string.IsNullOrEmpty(timeCard.BreakSummary))
-            strb.AppendLine($"{timeCard.BreakSummary.ToString()}").AppendLine();
+            strb.AppendLine($"{timeCard.BreakSummary}").AppendLine();
 
         if(ZenrilinPrincipal.CurrentIdentity.ReportTips)
             strb.AppendLine($"{POSUtils.GetLanguageResource("TipsReported")}:{timeCard.TotalTips.ToString(RawPrinterHelper.DEC_FORMAT).PadLeft(lineLength - POSUtils.GetLanguageResource("TipsReported").Length)}").AppendLine();
@@ -69,7 +69,7 @@ public partial class PrintHelper
 
         if (POSUtils.CurrentPrinters.ReceiptPrinterType == (int)ReceiptPrinterType.Windows)
         {
-            RawPrinterHelper.PrintDocument(balanceSplit.ToString(), POSUtils.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - BalanceSplit");
+            RawPrinterHelper.PrintDocument(balanceSplit, POSUtils.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - BalanceSplit");
         }
         else
         {
@@ -133,9 +133,7 @@ public partial class PrintHelper
 
             strb.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.line);
 
-            string msg = string.Empty;
-
-            msg = POSUtils.GetLanguageResource("Cash") + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
+            string msg = POSUtils.GetLanguageResource("Cash") + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
             strb.AppendLine($"{msg}{log.TotalCashGratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
 
             if (log.TotalChecksGratuity > 0)

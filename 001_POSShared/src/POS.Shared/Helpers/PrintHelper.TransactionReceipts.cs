@@ -35,14 +35,12 @@ namespace POS.Shared.Helpers
             heading = heading + RawPrinterHelper.LINE_FEED + POSUtils.GetLanguageResource("AccountsReceivableTransaction") +
                      RawPrinterHelper.LINE_FEED + RawPrinterHelper.LINE_FEED;
 
-            string clientPurchaseOrder = string.Empty;
             string receiptNbr = transaction.OrderNumber.ToString("n0");
-            string customerName = string.Empty;
 
-            customerName = RawPrinterHelper.BigFontOff + POSUtils.GetLanguageResource("Customer") + ": " + transaction.CustomerName + RawPrinterHelper.LINE_FEED +
+            string customerName = RawPrinterHelper.BigFontOff + POSUtils.GetLanguageResource("Customer") + ": " + transaction.CustomerName + RawPrinterHelper.LINE_FEED +
                        RawPrinterHelper.LINE_FEED;
 
-            clientPurchaseOrder = RawPrinterHelper.BigFontOn + POSUtils.GetLanguageResource("Receipt") + " #: " + receiptNbr + "" + RawPrinterHelper.BigFontOff +
+            string clientPurchaseOrder = RawPrinterHelper.BigFontOn + POSUtils.GetLanguageResource("Receipt") + " #: " + receiptNbr + RawPrinterHelper.BigFontOff +
                                RawPrinterHelper.LINE_FEED + RawPrinterHelper.LINE_FEED;
 
             string orderInfo = RawPrinterHelper.AlignLeft + RawPrinterHelper.line + RawPrinterHelper.LINE_FEED +
@@ -50,9 +48,7 @@ namespace POS.Shared.Helpers
                              POSUtils.GetLanguageResource("Date") + ":" + transaction.TransDate.ToString("g") + RawPrinterHelper.LINE_FEED +
                              RawPrinterHelper.line + RawPrinterHelper.LINE_FEED;
 
-            string Info = string.Empty;
-
-            Info = clientPurchaseOrder + customerName +
+            string Info = clientPurchaseOrder + customerName +
                          POSUtils.GetLanguageResource("PreviousBalance") + ": " + transaction.PrevCustomerBalance.ToString(RawPrinterHelper.DEC_FORMAT) + RawPrinterHelper.LINE_FEED +
                          POSUtils.GetLanguageResource("AmountApplied") + ": " + transaction.TransAmount.ToString(RawPrinterHelper.DEC_FORMAT) + RawPrinterHelper.LINE_FEED +
                          POSUtils.GetLanguageResource("NewBalance") + ": " + transaction.AmountRemaining.ToString(RawPrinterHelper.DEC_FORMAT) + RawPrinterHelper.LINE_FEED +
@@ -135,7 +131,6 @@ namespace POS.Shared.Helpers
             heading = heading + RawPrinterHelper.LINE_FEED + POSUtils.GetLanguageResource("GiftCardReceipt") + RawPrinterHelper.LINE_FEED +
                      RawPrinterHelper.LINE_FEED;
 
-            string clientPurchaseOrder = string.Empty;
             string giftCardCode = string.Empty;
             string issuedToName = string.Empty;
 
@@ -153,7 +148,7 @@ namespace POS.Shared.Helpers
                 issuedToName = RawPrinterHelper.BigFontOff + POSUtils.GetLanguageResource("IssuedTo") + ": " + giftCard.IssueToName + RawPrinterHelper.LINE_FEED;
             }
 
-            clientPurchaseOrder = RawPrinterHelper.BigFontOn + POSUtils.GetLanguageResource("GiftCardNumber") + ": " + giftCardCode + "" + RawPrinterHelper.BigFontOff +
+            string clientPurchaseOrder = RawPrinterHelper.BigFontOn + POSUtils.GetLanguageResource("GiftCardNumber") + ": " + giftCardCode + RawPrinterHelper.BigFontOff +
                                RawPrinterHelper.LINE_FEED + RawPrinterHelper.LINE_FEED;
 
             string orderInfo = RawPrinterHelper.AlignLeft + RawPrinterHelper.line + RawPrinterHelper.LINE_FEED +
@@ -168,9 +163,7 @@ namespace POS.Shared.Helpers
                 GiftCardInfo = POSUtils.GetLanguageResource("ExpirationDate") + ": " + giftCard.ExpirationDate.ToShortDateString();
             }
 
-            string Info = string.Empty;
-
-            Info = clientPurchaseOrder + issuedToName +
+            string Info = clientPurchaseOrder + issuedToName +
                          POSUtils.GetLanguageResource("IssueAmount") + ": " + giftCard.IssueAmount.ToString(RawPrinterHelper.DEC_FORMAT) + RawPrinterHelper.LINE_FEED +
                          POSUtils.GetLanguageResource("CurrentBalance") + ": " + giftCard.CurrentBalance.ToString(RawPrinterHelper.DEC_FORMAT) + RawPrinterHelper.LINE_FEED +
                          GiftCardInfo + RawPrinterHelper.LINE_FEED + RawPrinterHelper.LINE_FEED;
@@ -258,12 +251,12 @@ namespace POS.Shared.Helpers
             receiptData.AppendLine(POSUtils.GetLanguageResource("PayOutTitle")).AppendLine();
             receiptData.AppendLine(RawPrinterHelper.line);
             receiptData.AppendLine($"{POSUtils.GetLanguageResource("PayOutNumber")}:{payout.PayoutNumber.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("PayOutNumber").Length)}");
-            receiptData.AppendLine($"{POSUtils.GetLanguageResource("IssuedBy")}:{payout.EmployeeFullName.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("IssuedBy").Length)}");
-            receiptData.AppendLine($"{POSUtils.GetLanguageResource("PayoutTo")}:{payout.PayOutTo.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("PayoutTo").Length)}");
+            receiptData.AppendLine($"{POSUtils.GetLanguageResource("IssuedBy")}:{payout.EmployeeFullName.PadLeft(lineLength - POSUtils.GetLanguageResource("IssuedBy").Length)}");
+            receiptData.AppendLine($"{POSUtils.GetLanguageResource("PayoutTo")}:{payout.PayOutTo.PadLeft(lineLength - POSUtils.GetLanguageResource("PayoutTo").Length)}");
             receiptData.AppendLine($"{POSUtils.GetLanguageResource("Station")}:{payout.StationId.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("Station").Length)}");
-            receiptData.AppendLine($"{POSUtils.GetLanguageResource("Date")}:{payout.PayoutDate.ToString("g").ToString().PadLeft(lineLength -POSUtils.GetLanguageResource("Date").Length)}");
+            receiptData.AppendLine($"{POSUtils.GetLanguageResource("Date")}:{payout.PayoutDate.ToString("g").PadLeft(lineLength -POSUtils.GetLanguageResource("Date").Length)}");
             receiptData.AppendLine(RawPrinterHelper.line);
-            receiptData.AppendLine($"{POSUtils.GetLanguageResource("Amount")}:{payout.Amount.ToString(RawPrinterHelper.DEC_FORMAT).ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("Amount").Length)}").AppendLine();
+            receiptData.AppendLine($"{POSUtils.GetLanguageResource("Amount")}:{payout.Amount.ToString(RawPrinterHelper.DEC_FORMAT).PadLeft(lineLength - POSUtils.GetLanguageResource("Amount").Length)}").AppendLine();
             receiptData.AppendLine(POSUtils.GetLanguageResource("Reason")).AppendLine();
             receiptData.AppendLine(payout.PayoutReason).AppendLine().AppendLine();
             receiptData.AppendLine($"{POSUtils.GetLanguageResource("Signature")}_____________________________");
@@ -306,7 +299,7 @@ namespace POS.Shared.Helpers
             receiptData.AppendLine(POSUtils.GetLanguageResource("RefundTitle")).AppendLine();
             receiptData.AppendLine(RawPrinterHelper.line);
             receiptData.AppendLine($"{POSUtils.GetLanguageResource("RefundNumber")}:{refund.RefundNumber.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("RefundNumber").Length)}");
-            receiptData.AppendLine($"{POSUtils.GetLanguageResource("RefundedBy")}:{refund.EmployeeFullName.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("RefundedBy").Length)}");
+            receiptData.AppendLine($"{POSUtils.GetLanguageResource("RefundedBy")}:{refund.EmployeeFullName.PadLeft(lineLength - POSUtils.GetLanguageResource("RefundedBy").Length)}");
             receiptData.AppendLine($"{POSUtils.GetLanguageResource("Station")}:{refund.StationId.ToString().PadLeft(lineLength - POSUtils.GetLanguageResource("Station").Length)}");
             receiptData.AppendLine($"{POSUtils.GetLanguageResource("Date")}:{refund.RefundDate.ToString("g").PadLeft(lineLength - POSUtils.GetLanguageResource("Date").Length)}");
             receiptData.AppendLine(RawPrinterHelper.line);
