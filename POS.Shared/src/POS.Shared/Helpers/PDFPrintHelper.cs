@@ -492,13 +492,13 @@ namespace POS.Shared.Helpers
                     if (od.OptionList.Any(o => o.Status == OrderDetailStatus.Void))
                     {
                         var options = od.OptionList.Where(o => o.Status == OrderDetailStatus.Normal);
-                        var newOl = new POSOrderDetailList();
+                        var newOptionList = new POSOrderDetailList();
                         foreach (var newOption in options)
                         {
-                            newOl.Add(newOption);
+                            newOptionList.Add(newOption);
                         }
 
-                        od.OptionList = newOl;
+                        od.OptionList = newOptionList;
                         od.MarkAsClean();
                     }
                 }
@@ -1230,7 +1230,7 @@ namespace POS.Shared.Helpers
         {
             try
             {
-                if (labelPrinterSettings.PrinterType == 0) // THERMAL PRINTER
+                if (labelPrinterSettings.PrinterType == (int)LabelPrinterType.LabelPrinter) // THERMAL PRINTER
                 {
                     XPSToPdfConverter converter = new XPSToPdfConverter();
                     MemoryStream stream = new MemoryStream();
