@@ -94,6 +94,9 @@ public class CashierReportTests
         Assert.Contains(Line("House Account Gratuity:", 3m), summary);
         Assert.Contains(Line("Voucher Gratuity:", 1.50m), summary);
         Assert.Contains(Line("Total Gratuity:", 17m), summary);
+        string unconfigured = PrintHelper.GratuitySummary(new POSCashier { TotalCustom1Gratuity = 2m, TotalGiftCardGratuity = 1m });
+        Assert.Contains(Line("Gift Card Gratuity:", 1m), unconfigured);
+        Assert.Contains(Line("Total Gratuity:", 3m), unconfigured);
     }
 
     [Fact]

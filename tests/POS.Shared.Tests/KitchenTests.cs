@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Xml.Serialization;
 using POS.Shared.Helpers;
 using POS.Shared.Kds;
@@ -18,12 +19,24 @@ public class KitchenTests
         (Settings.UseKDS, Settings.KdsStationList, Settings.KdsServerAddress, KdsHelper.CanUseKDS) = (true, stations, Kds, true);
     }
 
+    static string ErrorsLogged(Action job)
+    {
+        var log = new StringWriter();
+        using var listener = new TextWriterTraceListener(log);
+        Trace.Listeners.Add(listener);
+        try { job(); }
+        finally { Trace.Listeners.Remove(listener); }
+        listener.Flush();
+        return log.ToString();
+    }
+
     [Fact]
     public async Task PrintTicketAsyncPrintsTheLinesRoutedToTheAuxPrinterOnce()
     {
         Store.Open();
-        (Settings.EnableKitchenCoordination, Settings.PrintItemList) = (true, true);
+        (Settings.EnableKitchenCoordination, Settings.PrintItemList, Settings.PrintSeparatorLineInAuxiliaryPrinter) = (true, true, true);
         var order = ReceiptTests.Order();
+        (order.CustomerId, order.CustomerName, order.CustomerPhoneNumber, order.CustomerNumber, order.CustomerAddress) = ("C1", "Ann Lee", "555-0199", "C-77", "4 Oak Rd");
         order.OrderDetailsList[0].ItemKitchenCoordination = true;
         order.OrderDetailsList.Add(new POSOrderDetail { OrderDetailId = "D3", ItemName = "Fries", Quantity = 2, PrintTo = 2, PrintTo2 = 1 });
         order.OrderDetailsList.Add(new POSOrderDetail { OrderDetailId = "D4", ItemName = "Iced tea", PrintTo = 2 });
@@ -38,7 +51,9 @@ public class KitchenTests
         Assert.Contains("Station: 1\n" + ItemsFontSize + "Table: 5" + BigFontOff + "\nEmployee: Maria Lopez\nOrder #: 1042\n", ticket);
         Assert.Contains(AlignLeft + ItemsFontSize + "1  Burger\n     " + ItemsFontSize + "Extra cheese\n", ticket);
         Assert.Contains(AlignLeft + ItemsFontSize + "1  Lemonade\n", ticket);
-        Assert.Contains(AlignLeft + ItemsFontSize + "2  Fries\n", ticket);
+        Assert.Contains(AlignLeft + ItemsFontSize + "2  Fries\n" + kitchenCoordinationLine, ticket);
+        Assert.Equal(2, ticket.Split(AlignLeft + BigFontOff + line).Length - 1);
+        Assert.Contains("Ann Lee - 555-0199\nC-77\n4 Oak Rd\n" + line, ticket);
         Assert.DoesNotContain("Iced tea", ticket);
         Assert.Contains("COORDINATE WITH THESE ITEMS:" + BigFontOff + "\n\n>> Burger\n", ticket);
         Assert.EndsWith(LineFeed(2) + PartialCutEPSON, ticket);
@@ -74,6 +89,9 @@ public class KitchenTests
             sent.GetProperty("orderNumber").GetDecimal(), sent.GetProperty("table").GetString(), sent.GetProperty("takenBy").GetString(), sent.GetProperty("orderType").GetString()));
         var items = sent.GetProperty("items").EnumerateArray().Select(i => $"{i.GetProperty("quantity")} {i.GetProperty("itemName")} {i.GetProperty("modifiers")} {i.GetProperty("station")} {(KitchenItemStatus)i.GetProperty("status").GetInt32()}");
         Assert.Equal(new[] { "1 Burger [\"Extra cheese\"] Grill Active", "1 Lemonade  Grill Active", "1 Soup  Grill Voided", "0.5 Broth  Grill Active" }, items);
+
+        server.Stop();
+        Assert.Contains("SendOrderAsync", ErrorsLogged(() => new PrintHelper().PrintTicketAsync(new ZenrilinPrinter(1, 1), order, isReprint: true).GetAwaiter().GetResult()));
     }
 
     [Fact]
@@ -155,6 +173,10 @@ public class KitchenTests
         UseKds();
         KdsHelper.CanUseKDS = false;
         Assert.Empty(KdsHelper.GetKdsStations());
+
+        (KdsHelper.kds_httpClient, Settings.KdsServerAddress) = (new HttpClient(), "no such host:x");
+        KdsHelper.CanUseKDS = true;
+        Assert.Contains("GetKdsStations", ErrorsLogged(() => KdsHelper.GetKdsStations()));
     }
 
     [Fact]

@@ -44,6 +44,17 @@ public class ReceiptTests
         Assert.Contains("** SETTLED:", receipt);
         Assert.EndsWith(RawPrinterHelper.LineFeed(3) + RawPrinterHelper.PartialCutEPSON, receipt, StringComparison.Ordinal);
         Assert.Equal(string.Empty, Store.Printed(Store.Journal));
+
+        Store.Open();
+        POSUtils.OrderTypeList.Add(new() { OrderTypeNumber = (int)OrderTypeEnum.DirectOrder, Description = "Direct" });
+        var layaway = Order();
+        (layaway.OrderType, layaway.IssuedDate) = ((int)OrderTypeEnum.BarLayaway, new DateTime(2026, 12, 1, 9, 0, 0));
+        await PrintHelper.PrintReceipt(layaway);
+        receipt = Store.Printed(Store.Receipt);
+        Assert.Contains("LAYAWAY #: 1042", receipt);
+        Assert.Contains("Date: " + layaway.IssuedDate.ToString("g"), receipt);
+        Assert.DoesNotContain("Ticket #", receipt);
+        Assert.DoesNotContain("Order #", receipt);
     }
 
     [Fact]

@@ -147,7 +147,8 @@ public class SlipTests
     {
         Store.Open();
 
-        PrintHelper.PrintPayoutReceipt(new POSPayout { PayoutNumber = 15, EmployeeFullName = "Maria Lopez", PayOutTo = "Ice Supplier", StationId = 1, PayoutDate = In, Amount = 35.5m, PayoutReason = "Ice delivery" }, 2);
+        var payout = new POSPayout { PayoutNumber = 15, EmployeeFullName = "Maria Lopez", PayOutTo = "Ice Supplier", StationId = 1, PayoutDate = In, Amount = 35.5m, PayoutReason = "Ice delivery" };
+        PrintHelper.PrintPayoutReceipt(payout, 2);
 
         string r = Store.Printed(Store.Receipt), copy = r[..(r.Length / 2)];
         Assert.Equal(copy + copy, r);
@@ -160,6 +161,11 @@ public class SlipTests
         Assert.Contains("Amount:" + "35.50".PadLeft(42 - 6), copy);
         Assert.Contains("Reason" + NL + NL + "Ice delivery" + NL, copy);
         Assert.EndsWith(LineFeed(3) + PartialCutEPSON, copy, StringComparison.Ordinal);
+
+        Store.Open();
+        POSUtils.CurrentPrinters.ReceiptPrinterType = 6;
+        PrintHelper.PrintPayoutReceipt(payout, 2);
+        Assert.Equal(2, Store.Printed(Store.Receipt).Split("PAYOUT RECEIPT").Length - 1);
     }
 
     [Fact]
@@ -167,7 +173,8 @@ public class SlipTests
     {
         Store.Open();
 
-        PrintHelper.PrintRefundReceipt(new POSRefund { RefundNumber = 31, EmployeeFullName = "Maria Lopez", StationId = 1, RefundDate = In, Amount = 12.96m, RefundReason = "Cold food" }, 2);
+        var refund = new POSRefund { RefundNumber = 31, EmployeeFullName = "Maria Lopez", StationId = 1, RefundDate = In, Amount = 12.96m, RefundReason = "Cold food" };
+        PrintHelper.PrintRefundReceipt(refund, 2);
 
         string r = Store.Printed(Store.Receipt), copy = r[..(r.Length / 2)];
         Assert.Equal(copy + copy, r);
@@ -179,6 +186,11 @@ public class SlipTests
         Assert.Contains("Amount:" + "12.96".PadLeft(42 - 6), copy);
         Assert.Contains("Reason" + NL + NL + "Cold food" + NL, copy);
         Assert.EndsWith(LineFeed(3) + PartialCutEPSON, copy, StringComparison.Ordinal);
+
+        Store.Open();
+        POSUtils.CurrentPrinters.ReceiptPrinterType = 6;
+        PrintHelper.PrintRefundReceipt(refund, 2);
+        Assert.Equal(2, Store.Printed(Store.Receipt).Split("REFUND RECEIPT").Length - 1);
     }
 
     [Fact]

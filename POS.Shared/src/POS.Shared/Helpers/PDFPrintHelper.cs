@@ -49,10 +49,6 @@ namespace POS.Shared.Helpers
         {
             document = new PdfDocument();
             document.PageSettings.Size = PdfPageSize.Letter;
-            document.PageSettings.Margins.Top = topMargin;
-            document.PageSettings.Margins.Left = leftMargin;
-            document.PageSettings.Margins.Bottom = bottomMargin;
-            document.PageSettings.Margins.Right = rightMargin;
             document.Pages.PageAdded += Pages_PageAdded;
             layoutFormat = new PdfLayoutFormat();
             layoutFormat.Layout = PdfLayoutType.Paginate;
@@ -72,6 +68,10 @@ namespace POS.Shared.Helpers
         /// </summary>
         public void GeneratePDF()
         {
+            document.PageSettings.Margins.Top = topMargin;
+            document.PageSettings.Margins.Left = leftMargin;
+            document.PageSettings.Margins.Bottom = bottomMargin;
+            document.PageSettings.Margins.Right = rightMargin;
             page = document.Pages.Add();
 
             PdfGraphics g = page.Graphics;
@@ -309,7 +309,7 @@ namespace POS.Shared.Helpers
                 {
                     ucReceipt.spTicketNumber.Visibility = System.Windows.Visibility.Collapsed;
                 }
-                else if (!POSUtils.CurrentPrinters.HideTicketNumber && CurrentOrder.OrderType < (int)OrderTypeEnum.F1_Lost_Sale)
+                else if (!POSUtils.CurrentPrinters.HideTicketNumber && CurrentOrder.OrderType < (int)OrderTypeEnum.F1_Lost_Sale && CurrentOrder.OrderType != (int)OrderTypeEnum.BarLayaway)
                 {
                     if (POSUtils.CurrentSettings.Store.SystemWideSettings.UseTicketNumberFormat || POSUtils.CurrentSettings.Store.SystemWideSettings.UseRepDominicanaNCF)
                     {
@@ -333,7 +333,7 @@ namespace POS.Shared.Helpers
                         ucReceipt.txtTicketNumber.Text = CurrentOrder.TicketNumber.ToString().PadLeft(POSUtils.CurrentSettings.Store.SystemWideSettings.TicketNumberPadding, '0') ?? "";
                     }
                 }
-                else if (CurrentOrder.OrderType >= (int)OrderTypeEnum.F1_Lost_Sale)
+                else if (CurrentOrder.OrderType >= (int)OrderTypeEnum.F1_Lost_Sale || CurrentOrder.OrderType == (int)OrderTypeEnum.BarLayaway)
                 {
                     string orderTypeName = !string.IsNullOrEmpty((POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault()).CustomName) ?
                         (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault()).CustomName : (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault()).Description;
@@ -757,7 +757,7 @@ namespace POS.Shared.Helpers
                 {
                     ucReceipt.spTicketNumber.Visibility = System.Windows.Visibility.Collapsed;
                 }
-                else if (!POSUtils.CurrentPrinters.HideTicketNumber && CurrentOrder.OrderType < (int)OrderTypeEnum.F1_Lost_Sale)
+                else if (!POSUtils.CurrentPrinters.HideTicketNumber && CurrentOrder.OrderType < (int)OrderTypeEnum.F1_Lost_Sale && CurrentOrder.OrderType != (int)OrderTypeEnum.BarLayaway)
                 {
                     if (POSUtils.CurrentSettings.Store.SystemWideSettings.UseTicketNumberFormat || POSUtils.CurrentSettings.Store.SystemWideSettings.UseRepDominicanaNCF)
                     {
@@ -781,7 +781,7 @@ namespace POS.Shared.Helpers
                         ucReceipt.txtTicketNumber.Text = CurrentOrder.TicketNumber.ToString().PadLeft(POSUtils.CurrentSettings.Store.SystemWideSettings.TicketNumberPadding, '0') ?? "";
                     }
                 }
-                else if (CurrentOrder.OrderType >= (int)OrderTypeEnum.F1_Lost_Sale)
+                else if (CurrentOrder.OrderType >= (int)OrderTypeEnum.F1_Lost_Sale || CurrentOrder.OrderType == (int)OrderTypeEnum.BarLayaway)
                 {
                     string orderTypeName = !string.IsNullOrEmpty((POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault()).CustomName) ?
                         (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault()).CustomName : (POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault()).Description;
@@ -1144,8 +1144,8 @@ namespace POS.Shared.Helpers
                     XPSToPdfConverter converter = new XPSToPdfConverter();
                     MemoryStream stream = new MemoryStream();
 
-                    Package package = Package.Open(stream, FileMode.Create);
-                    XpsDocument fix_doc = new XpsDocument(package);
+                    using Package package = Package.Open(stream, FileMode.Create);
+                    using XpsDocument fix_doc = new XpsDocument(package);
 
                     XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(fix_doc);
                     writer.Write(document.DocumentPaginator);

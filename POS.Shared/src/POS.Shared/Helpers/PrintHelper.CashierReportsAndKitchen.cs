@@ -775,10 +775,12 @@ namespace POS.Shared.Helpers
                 {
                     return;
                 }
-                await KdsHelper.kds_httpClient.PostAsJsonAsync("/api/orders", order);
+                var response = await KdsHelper.kds_httpClient.PostAsJsonAsync("/api/orders", order);
+                response.EnsureSuccessStatusCode();
             }
-            catch
+            catch (Exception ex)
             {
+                POSUtils.ErrorLog("PrintHelper.SendOrderAsync\n\r" + ex.Message);
             }
         }
     }

@@ -73,12 +73,12 @@ namespace POS.Shared.Helpers
             {
                 if (POSUtils.CurrentSettings.Store.SystemWideSettings.ReceiptCustomerInfoSize == (int)DocumentPrintSizeEnum.Large)
                     customerInfo = RawPrinterHelper.BigFontOn + currentOrder.CustomerName + " - " + currentOrder.CustomerPhoneNumber
-                                          + RawPrinterHelper.LINE_FEED + currentOrder.CustomerNumber
+                                          + RawPrinterHelper.LINE_FEED + (string.IsNullOrEmpty(currentOrder.CustomerNumber) ? string.Empty : currentOrder.CustomerNumber + RawPrinterHelper.LINE_FEED)
                                           + (string.IsNullOrEmpty(currentOrder.CustomerAddress) ? string.Empty : currentOrder.CustomerAddress + RawPrinterHelper.LINE_FEED)
                                           + RawPrinterHelper.BigFontOff + RawPrinterHelper.line;
                 else
                     customerInfo = RawPrinterHelper.BigFontOff + currentOrder.CustomerName + " - " + currentOrder.CustomerPhoneNumber
-                                          + RawPrinterHelper.LINE_FEED + currentOrder.CustomerNumber
+                                          + RawPrinterHelper.LINE_FEED + (string.IsNullOrEmpty(currentOrder.CustomerNumber) ? string.Empty : currentOrder.CustomerNumber + RawPrinterHelper.LINE_FEED)
                                           + (string.IsNullOrEmpty(currentOrder.CustomerAddress) ? string.Empty : currentOrder.CustomerAddress + RawPrinterHelper.LINE_FEED)
                                           + RawPrinterHelper.line;
 
@@ -126,6 +126,10 @@ namespace POS.Shared.Helpers
 
                 if (isNewOrDeletedPrintableItem)
                 {
+                    //Print separator line between items when enabled for the auxiliary printer
+                    if (item > 0 && POSUtils.CurrentSettings.Store.SystemWideSettings.PrintSeparatorLineInAuxiliaryPrinter)
+                        sb.AppendLine($"{RawPrinterHelper.AlignLeft}{RawPrinterHelper.BigFontOff}{RawPrinterHelper.line}");
+
                     //Printing quantity for the item
                     string quantityString = (orderDetail.Quantity - Math.Truncate(orderDetail.Quantity)) == 0
                                             ? Math.Truncate(orderDetail.Quantity).ToString() : orderDetail.Quantity.ToString();
@@ -216,12 +220,6 @@ namespace POS.Shared.Helpers
                     }
 
                     item++;
-                    //Print separator line between items when enabled for the auxiliary printer
-                    if (item < currentOrder.OrderDetailsList.Count)
-                    {
-                        if (POSUtils.CurrentSettings.Store.SystemWideSettings.PrintSeparatorLineInAuxiliaryPrinter)
-                            sb.AppendLine($"{RawPrinterHelper.AlignLeft}{RawPrinterHelper.BigFontOff}{RawPrinterHelper.line}");
-                    }
                     kdsItems.Add(kdsItem);
                 }
             }

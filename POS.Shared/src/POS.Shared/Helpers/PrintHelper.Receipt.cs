@@ -51,7 +51,7 @@ namespace POS.Shared.Helpers
 
                 // Print Header & Logo
                 if (!string.IsNullOrEmpty(POSUtils.CurrentPrinters.ReceiptLogoPath))
-                    RawPrinterHelper.PrintLogo(POSUtils.CurrentPrinters.ReceiptPrinterName, POSUtils.CurrentPrinters.ReceiptLogoPath);
+                    RawPrinterHelper.PrintLogo(targetPrinterName, POSUtils.CurrentPrinters.ReceiptLogoPath);
 
                 if (!POSUtils.CurrentPrinters.HideStoreName)
                     receipt.AppendLine(RawPrinterHelper.BigFontOn + RawPrinterHelper.AlignCenter + POSUtils.CurrentSettings.Store.StoreName + RawPrinterHelper.BigFontOff);
@@ -123,7 +123,7 @@ namespace POS.Shared.Helpers
 
                 // Print order number and date
                 string date = currentOrder.OrderDate.ToString("g");
-                if (!POSUtils.CurrentPrinters.HideTicketNumber && currentOrder.OrderType < (int)OrderTypeEnum.F1_Lost_Sale)
+                if (!POSUtils.CurrentPrinters.HideTicketNumber && currentOrder.OrderType < (int)OrderTypeEnum.F1_Lost_Sale && currentOrder.OrderType != (int)OrderTypeEnum.BarLayaway)
                 {
                     if (POSUtils.CurrentSettings.Store.SystemWideSettings.UseTicketNumberFormat || POSUtils.CurrentSettings.Store.SystemWideSettings.UseRepDominicanaNCF)
                     {
@@ -143,7 +143,7 @@ namespace POS.Shared.Helpers
                         receipt.AppendLine(RawPrinterHelper.AlignLeft + RawPrinterHelper.BigFontOn + (POSUtils.GetLanguageResource("TicketNumberHashtag") + ": " + (currentOrder.TicketNumber.ToString().PadLeft(POSUtils.CurrentSettings.Store.SystemWideSettings.TicketNumberPadding, '0'))) + RawPrinterHelper.BigFontOff);
                     }
                 }
-                else if (currentOrder.OrderType >= (int)OrderTypeEnum.F1_Lost_Sale)
+                else if (currentOrder.OrderType >= (int)OrderTypeEnum.F1_Lost_Sale || currentOrder.OrderType == (int)OrderTypeEnum.BarLayaway)
                 {
                     string description = !string.IsNullOrEmpty(POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault().CustomName) ? POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault().CustomName : POSUtils.OrderTypeList.Where(o => o.OrderTypeNumber == (int)OrderTypeEnum.DirectOrder).FirstOrDefault().Description;
                     if (currentOrder.OrderType == (int)OrderTypeEnum.F1_Lost_Sale)
@@ -168,7 +168,7 @@ namespace POS.Shared.Helpers
                 receipt.AppendLine(POSUtils.GetLanguageResource("Station") + ": " + currentOrder.StationId + tableNameLabel);
                 receipt.AppendLine(POSUtils.GetLanguageResource("Employee") + ": " + currentOrder.EmployeeName);
 
-                if (!POSUtils.CurrentPrinters.HideOrderNumber && currentOrder.OrderType < (int)OrderTypeEnum.F1_Lost_Sale)
+                if (!POSUtils.CurrentPrinters.HideOrderNumber && currentOrder.OrderType < (int)OrderTypeEnum.F1_Lost_Sale && currentOrder.OrderType != (int)OrderTypeEnum.BarLayaway)
                 {
                     receipt.AppendLine(POSUtils.GetLanguageResource("OrderNumberHashtag") + ": " + currentOrder.OrderNumber.ToString());
                 }
@@ -754,7 +754,7 @@ namespace POS.Shared.Helpers
                 if (!string.IsNullOrEmpty(POSUtils.CurrentPrinters.ReceiptFooterLogoPath))
                 {
                     RawPrinterHelper.PrintLogo(printerName, POSUtils.CurrentPrinters.ReceiptFooterLogoPath);
-                    RawPrinterHelper.SendStringToPrinter(printerName, RawPrinterHelper.LineFeed(lineFeedCount) + RawPrinterHelper.PartialCut(printerType, partialCutCommand));
+                    RawPrinterHelper.SendStringToPrinter(printerName, RawPrinterHelper.LineFeed(lineFeedCount) + RawPrinterHelper.PartialCut(printerType, POSUtils.CurrentPrinters.ReceiptPartialCutCommand));
                 }
             }
         }

@@ -141,7 +141,7 @@ public partial class PrintHelper
                 POSReadOnlyPaymentMethod checkPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Check).FirstOrDefault();
 
                 msg = POSUtils.GetLanguageResource("Check") + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                if (!checkPayMethod.Description.Equals(POSBusiness.Resx.Resources.Check))
+                if (checkPayMethod != null && !checkPayMethod.Description.Equals(POSBusiness.Resx.Resources.Check))
                     msg = checkPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalChecksGratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
@@ -157,7 +157,7 @@ public partial class PrintHelper
                 POSReadOnlyPaymentMethod giftCardPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.GiftCard).FirstOrDefault();
 
                 msg = POSUtils.GetLanguageResource("GiftCard") + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                if (!giftCardPayMethod.Description.Equals(POSBusiness.Resx.Resources.GiftCard))
+                if (giftCardPayMethod != null && !giftCardPayMethod.Description.Equals(POSBusiness.Resx.Resources.GiftCard))
                     msg = giftCardPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalGiftCardGratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
@@ -167,7 +167,7 @@ public partial class PrintHelper
                 POSReadOnlyPaymentMethod chargeActPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.ChargeAccount).FirstOrDefault();
 
                 msg = POSUtils.GetLanguageResource("ChargeAccount") + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
-                if (!chargeActPayMethod.Description.Equals(POSBusiness.Resx.Resources.ChargeAccount))
+                if (chargeActPayMethod != null && !chargeActPayMethod.Description.Equals(POSBusiness.Resx.Resources.ChargeAccount))
                     msg = chargeActPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalChargeAccountGratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
@@ -175,77 +175,77 @@ public partial class PrintHelper
             if (log.TotalCustom0Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom0).FirstOrDefault();
-                msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
+                msg = customPayMethod?.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalCustom0Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom1Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom1).FirstOrDefault();
-                msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
+                msg = customPayMethod?.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalCustom1Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom2Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom2).FirstOrDefault();
-                msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
+                msg = customPayMethod?.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalCustom2Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom3Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom3).FirstOrDefault();
-                msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
+                msg = customPayMethod?.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalCustom3Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom4Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom4).FirstOrDefault();
-                msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
+                msg = customPayMethod?.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalCustom4Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom5Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom5).FirstOrDefault();
-                msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
+                msg = customPayMethod?.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalCustom5Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom6Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom6).FirstOrDefault();
-                msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
+                msg = customPayMethod?.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalCustom6Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom7Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom7).FirstOrDefault();
-                msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
+                msg = customPayMethod?.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalCustom7Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom8Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom8).FirstOrDefault();
-                msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
+                msg = customPayMethod?.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalCustom8Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom9Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom9).FirstOrDefault();
-                msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
+                msg = customPayMethod?.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalCustom9Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 
             if (log.TotalCustom10Gratuity > 0)
             {
                 POSReadOnlyPaymentMethod customPayMethod = POSUtils.PaymentMethods.Where(p => p.PaymentMethodNumber == (int)PaymentMethod.Custom10).FirstOrDefault();
-                msg = customPayMethod.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
+                msg = customPayMethod?.Description + " " + POSUtils.GetLanguageResource("Gratuity") + ":";
                 strb.AppendLine($"{msg}{log.TotalCustom10Gratuity.ToString("n2").PadLeft(lineLength - msg.Length)}");
             }
 

@@ -263,7 +263,8 @@ namespace POS.Shared.Helpers
 
             if (POSUtils.CurrentPrinters.ReceiptPrinterType == (int)POSBusiness.Enums.POSPrinterTypes.GenericTextPrinter)
             {
-                RawPrinterHelper.PrintDocument(receiptData.ToString(), POSUtils.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - PayOutReceipt");
+                for (int i = 0; i < copies; i++)
+                    RawPrinterHelper.PrintDocument(receiptData.ToString(), POSUtils.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - PayOutReceipt");
             }
             else
             {
@@ -310,7 +311,8 @@ namespace POS.Shared.Helpers
 
             if (POSUtils.CurrentPrinters.ReceiptPrinterType == (int)POSBusiness.Enums.POSPrinterTypes.GenericTextPrinter)
             {
-                RawPrinterHelper.PrintDocument(receiptData.ToString(), POSUtils.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - RefundReceipt");
+                for (int i = 0; i < copies; i++)
+                    RawPrinterHelper.PrintDocument(receiptData.ToString(), POSUtils.CurrentPrinters.ReceiptPrinterName, "ZenrilinPOS - RefundReceipt");
             }
             else
             {

@@ -31,9 +31,10 @@ namespace POS.Shared.Kds
                     }
                     return stations;
                 }
-                catch
+                catch (Exception ex)
                 {
-                    // Fallback if JSON is broken
+                    // Fallback if JSON or the server address is broken
+                    POSUtils.ErrorLog("KdsHelper.GetKdsStations\n\r" + ex.Message);
                     return new List<KdsStationDto>();
                 }
             }
